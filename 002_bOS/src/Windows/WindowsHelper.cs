@@ -1,0 +1,13 @@
+using Microsoft.Win32;
+
+namespace bOS.Windows
+{
+	public class WindowsHelper
+	{
+		public WindowsHelper()
+		{
+
+		}
+
+	}
+}

@@ -1,0 +1,161 @@
+using System;
+using NUnit.Framework;
+using bOSUtil = Scenario.Libraries.bOS.Util;
+using Scenario.WorkflowEngine.BusinessObjects;
+using Scenario.WAPIAdapter;
+using Scenario.WAPI.Participant;
+using Scenario.WAPI;
+using Scenario.Libraries.bOS.ObjectManager;
+using Scenario.Libraries.bOS.Util;
+using Help = Scenario.Libraries.bOS.Util;
+using Exc  = Scenario.Libraries.bOS.Exceptions;
+using exc  = Scenario.WorkflowEngine.BusinessObjects.Exception;
+using WAPIAdapter.AdapterClass;
+using ObjMan = Scenario.Libraries.bOS.ObjectManager;
+
+namespace Scenario.WorkflowEngine.DataModel.Exception
+{
+	/// <summary>
+	/// ActivityNotFound Exception when an activity is not found.
+	/// 
+	/// </summary>
+	public class ActivityNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public ActivityNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}//ActivityNotFound
+	}
+	 
+	/// <summary>
+	/// ApplicationNotFound Exception when an application is not found.
+	/// 
+	/// </summary>
+	public class ApplicationNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public ApplicationNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}		
+
+	/// <summary>
+	/// ApplicationFunctionNotFound Exception when an ApplicationFunction is not found.
+	/// 
+	/// </summary>
+	public class ApplicationFunctionNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public ApplicationFunctionNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}
+
+	/// <summary>
+	/// FormalParameterNotFound Exception when an FormalParameter is not found.
+	/// 
+	/// </summary>
+	public class FormalParameterNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public FormalParameterNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}
+
+	/// <summary>
+	/// ExtendedAttributeNotFound Exception when an ExtendedAttribute is not found.
+	/// 
+	/// </summary>
+	public class ExtendedAttributeNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public ExtendedAttributeNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}
+
+	/// <summary>
+	/// AttributeNotFound Exception when an Attribute is not found.
+	/// 
+	/// </summary>
+	public class AttributeNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public AttributeNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}
+
+	/// <summary>
+	/// RoleNotFound Exception when a role is not found.
+	/// 
+	/// </summary>
+	public class RoleNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public RoleNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}
+
+	/// <summary>
+	/// UserNotFound Exception when a user is not found.
+	/// 
+	/// </summary>
+	public class UserNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public UserNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}
+
+	/// <summary>
+	/// GrantNotFound Exception when a grant is not found.
+	/// 
+	/// </summary>
+	public class GrantNotFound : System.Exception
+	{
+		/// <summary> 
+		/// Contructor of each exception
+		/// </summary>
+		/// <param name ="sMsgErr"> Message error. </param>
+		public GrantNotFound( string sMsgErr ) : base( sMsgErr )
+		{
+			
+		}
+	}
+}
