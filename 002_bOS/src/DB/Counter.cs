@@ -74,7 +74,7 @@ namespace bOS.DB
                     lCounter = lTmp;
                 }
             }
-            catch (Exception)
+            catch (System.Exception)
             {
             }
             finally

@@ -7,7 +7,7 @@ namespace bOS.DataBase
     /// <summary>
     /// DataBaseManagerException is the base exception class for DataBaseManager classes in bOS.DataBase.DataBaseManager class.
     /// </summary>
-    public class DataBaseManagerException : Exception 
+    public class DataBaseManagerException : System.Exception 
     { 
         public DataBaseManagerException(string sError) : base(sError) {}
     } 
