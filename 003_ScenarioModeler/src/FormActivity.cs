@@ -8,7 +8,6 @@ using Scenario.WorkflowEngine.Engine;
 using Scenario.WorkflowEngine.DataModel;
 using Scenario.WorkflowEngine.DataModel.Exception;
 using Scenario.WorkflowEngine.DataModel.WorkflowDataTypes;
-using Scenario.WorkflowEngine.DataModel.WorkflowAPIGrammar;
 using Scenario.WorkflowEngine.DataModel.WorkflowProcesses;
 using Scenario.WorkflowEngine.DataModel.WorkflowRelevantData;
 using Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData;

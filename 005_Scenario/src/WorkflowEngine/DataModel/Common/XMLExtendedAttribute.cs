@@ -2,10 +2,6 @@ using System;
 using System.Xml;
 
 using bOS.XML.Data;
-using Scenario.Libraries.bOS.Data;
-using Scenario.Libraries.bOS.DataAccessLayer;
-using IBatisNet.DataMapper;
-using Scenario.WorkflowEngine.BusinessObjects;
 using bOS.XML;
 
 

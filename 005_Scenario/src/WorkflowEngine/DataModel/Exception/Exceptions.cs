@@ -1,17 +1,5 @@
 using System;
-using NUnit.Framework;
-using bOSUtil = Scenario.Libraries.bOS.Util;
-using Scenario.WorkflowEngine.BusinessObjects;
-using Scenario.WAPIAdapter;
-using Scenario.WAPI.Participant;
 using Scenario.WAPI;
-using Scenario.Libraries.bOS.ObjectManager;
-using Scenario.Libraries.bOS.Util;
-using Help = Scenario.Libraries.bOS.Util;
-using Exc  = Scenario.Libraries.bOS.Exceptions;
-using exc  = Scenario.WorkflowEngine.BusinessObjects.Exception;
-using WAPIAdapter.AdapterClass;
-using ObjMan = Scenario.Libraries.bOS.ObjectManager;
 
 namespace Scenario.WorkflowEngine.DataModel.Exception
 {

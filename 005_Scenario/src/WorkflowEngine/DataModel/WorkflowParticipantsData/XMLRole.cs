@@ -1,12 +1,7 @@
 using System.Xml;
 
 using bOS.XML.Data;
-using Scenario.Libraries.bOS.Data;
-using Scenario.Libraries.bOS.DataAccessLayer;
-using IBatisNet.DataMapper;
-using Scenario.WorkflowEngine.BusinessObjects;
 using bOS.XML;
-using bOSUtil = Scenario.Libraries.bOS.Util;
 
 namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 {	

@@ -1,0 +1,58 @@
+namespace Scenario.WorkflowEngine.DataModel.Common
+{
+	using System.Xml;
+	using bOS.XML;
+	using bOS.XML.Data;
+
+	/// <summary>
+	/// This XML access class implement the Write and Read from XML of the formal parameters list
+	/// 
+	/// <Parameters> 
+	/// 	<Parameter /> 
+	/// </Parameters>
+	/// 
+	/// </summary>
+	public class XMLFormalParameters : XMLObjectSet
+	{
+		public const string MAIN_NODE = "Parameters";
+
+		public XMLFormalParameters()
+		{
+			Init();
+		}
+
+		public XMLFormalParameters(XmlNode nodeList)
+		{
+			Parse(nodeList);
+		}
+
+		public override void Init()
+		{
+			RemoveAll();
+		}
+
+		public override void Parse(XmlNode nodeList)
+		{
+			Init();
+			XmlNode n;
+			for (int i=0; i<nodeList.ChildNodes.Count; i++)
+			{
+				n = nodeList.ChildNodes[i];
+				switch (n.Name)
+				{
+					case XMLFormalParameter.MAIN_NODE:
+						Add(new XMLFormalParameter(n));
+						break;
+				}
+			}
+		}
+
+		public override XMLNode GetXMLNode()
+		{
+			XMLNode nodeList = new XMLNode(MAIN_NODE);
+			for (int i=0; i<Count; i++)
+				nodeList.AddNode(this[i].GetXMLNode());
+			return nodeList;
+		}
+	}
+}

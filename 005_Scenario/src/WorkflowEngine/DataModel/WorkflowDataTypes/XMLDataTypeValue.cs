@@ -1,0 +1,63 @@
+namespace Scenario.WorkflowEngine.DataModel.WorkflowDataTypes
+{
+	using System.Xml;
+	using bOS.XML;
+	using bOS.XML.Data;
+
+	/// <summary>
+	/// This XML access class implement the Write and Read from XML of an enumeration value
+	/// 
+	/// <EnumerationValue Key="" />
+	/// 
+	/// </summary>
+	public class XMLDataTypeValue : XMLObject
+	{
+		public const string MAIN_NODE = "EnumerationValue";
+		private const string KEY_ATTRIBUTE = "Key";
+
+		private string	sKey;
+
+		public XMLDataTypeValue()
+		{
+			Init();
+		}
+
+		public XMLDataTypeValue(XmlNode node)
+		{
+			Parse(node);
+		}
+
+		public string Key
+		{
+			get { return sKey; }
+		}
+
+		public override void Init()
+		{
+			sKey = string.Empty;
+		}
+
+		public override void Parse(XmlNode node2Parse)
+		{
+			Init();
+			XmlNode node;
+			for (int i=0; i<node2Parse.Attributes.Count; i++)
+			{
+				node = node2Parse.Attributes.Item(i);
+				switch (node.Name)
+				{
+					case KEY_ATTRIBUTE:
+						sKey = node.InnerText;
+						break;
+				}
+			}
+		}
+
+		public override XMLNode GetXMLNode()
+		{
+			XMLNode node = new XMLNode(MAIN_NODE);
+			node.AddAttribute(new XMLAttribute(KEY_ATTRIBUTE, sKey));
+			return node;
+		}
+	}
+}

@@ -1,2 +1,0 @@
-using NUnit.Framework;
-namespace Scenario.Tests.bOS { public class P { [Test] public void T() { Assert.Pass(); } } }
