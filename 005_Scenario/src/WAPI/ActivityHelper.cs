@@ -14,71 +14,71 @@ namespace Scenario.WAPI
 	{
 		#region Private DLL Import
 		/// <summary>
-		/// String-returning imports marshal the result as an ANSI BSTR; the void imports below use
+		/// String-returning imports marshal the result as an ANSI C string; the void imports below use
 		/// the default string marshalling.
 		/// </summary>
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "setActivityAttributes")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string SetActivityAttributes(string xmlActivity, string xmlAttributes, string sUser, ref Response response);
 
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "getActivityAttributes")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetActivityAttributes(string xmlActivity, string sOwner, ref Response response);
 
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "getAttributesFromActivity")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetAttributes(string processID, string sActivityName, ref Response response);
 
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "getActivityList")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetActivityList(string sUser, ref Response response);
 
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "getAllActivityList")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetAllActivityList(string sUser, ref Response response);
 	
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "getAllMyActivityList")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetAllMyActivityList(string sUser, ref Response response);
 
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "getActivityListByProcess")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetActivityListByProcess(string processID, string user, ref Response response);
 
 		[DllImport("WAPI.Dll", CharSet=CharSet.Ansi, EntryPoint = "getActivitiesByProcess")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetActivitiesByProcess(string processID, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemList" )]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemList(string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemListByNotify" )]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemListByNotify(string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemListNoRunning" )]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemListNoRunning(string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemListNoRunningByProcess")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemListNoRunningByProcess(string processID, string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemListRunningByProcess")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemListRunningByProcess(string processID, string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemListRunning" )]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemListRunning(string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemListRunningNoNotify" )]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemListRunningNoNotify(string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getWorkItemListCompleted")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetWorkItemListCompleted(string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", EntryPoint="acquireActivity")]
@@ -106,11 +106,11 @@ namespace Scenario.WAPI
 		private static extern void ReassignWorkItem(string xmlActivity, string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getActivityLog")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string  GetActivityLog(string xmlActivity, string sOwner, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getActivityHistoryLog")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string  GetActivityHistoryLog(string xmlActivity, string sOwner, ref Response response);
 		#endregion
 		/// <summary>

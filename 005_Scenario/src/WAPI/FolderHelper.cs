@@ -6,11 +6,11 @@ namespace Scenario.WAPI
 	public class FolderHelper
 	{
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi)]
-		[return:MarshalAs(UnmanagedType.AnsiBStr)]
+		[return:MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetCheckListFolder(ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi)]
-		[return:MarshalAs(UnmanagedType.AnsiBStr)]
+		[return:MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetScenarioExecutionDirectory(ref Response response);
 
 		public string GetFolder(FolderType type)

@@ -11,11 +11,11 @@ namespace Scenario.WAPI
 		#region PRIVATE FUNCTIONS
 
 		[DllImport("WAPI.Dll", EntryPoint="getRoles", CharSet=CharSet.Ansi)] 
-		[return:MarshalAs(UnmanagedType.AnsiBStr)]
+		[return:MarshalAs(UnmanagedType.LPStr)]
 		static extern string GetRoles (ref Response response);
 
 		[DllImport("WAPI.Dll", EntryPoint="getRolesBykey", CharSet=CharSet.Ansi)] 
-		[return:MarshalAs(UnmanagedType.AnsiBStr)]
+		[return:MarshalAs(UnmanagedType.LPStr)]
 		static extern string GetRolesByKey (string sRoleKey, ref Response response);
 
 		[DllImport("WAPI.Dll", EntryPoint="createRole")]
@@ -34,7 +34,7 @@ namespace Scenario.WAPI
 		static extern void RemoveUserFromRole (string User, string sRoleKey, ref Response response);
 
 		[DllImport("WAPI.Dll", EntryPoint="getRolesByUser", CharSet=CharSet.Ansi)] 
-		[return:MarshalAs(UnmanagedType.AnsiBStr)]
+		[return:MarshalAs(UnmanagedType.LPStr)]
 		static extern string GetRolesByUser (string sUserKey, ref Response response);
 
 		#endregion //PRIVATE FUNCTIONS

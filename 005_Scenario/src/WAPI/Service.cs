@@ -11,15 +11,15 @@ namespace Scenario.WAPI
 		#region WAPI Import
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getServices")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetServices(ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getServiceForUser")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetServiceForUser(string sUser, ref Response response);
 
 		[DllImport("WAPI.dll", CharSet=CharSet.Ansi, EntryPoint="getServicesForExtendedAttribute")]
-		[return: MarshalAs(UnmanagedType.AnsiBStr)]
+		[return: MarshalAs(UnmanagedType.LPStr)]
 		private static extern string GetServiceForUser(string sUser, string sAttributeName, string sAttributeValue, ref Response response);
 
 		[DllImport("WAPI.dll", EntryPoint="addService")]
