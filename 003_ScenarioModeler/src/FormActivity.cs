@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Scenario.WorkflowEngine.Engine;
+using static Scenario.WorkflowEngine.Engine;
 using Scenario.WorkflowEngine.DataModel;
 using Scenario.WorkflowEngine.DataModel.Exception;
 using Scenario.WorkflowEngine.DataModel.WorkflowDataTypes;

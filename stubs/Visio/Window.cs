@@ -69,5 +69,15 @@ namespace Microsoft.Office.Interop.Visio
 			GroupBox body = new GroupBox { Text = Convert.ToString(bstrCaption), Dock = DockStyle.Right, Width = nWidth == null ? 200 : Convert.ToInt32(nWidth) };
 			return owner.Application.Control.AddWindow(this, body, nType == null ? VisWinTypes.visAnchorBarAddon : (VisWinTypes)Convert.ToInt32(nType));
 		}
+
+		// A built-in anchored window by its visWinID* value, made hidden on first use.
+		public Window ItemFromID(int nID)
+		{
+			Window w = list.FirstOrDefault(o => o.ID == nID);
+			if (w != null) return w;
+			w = owner.Application.Control.AddWindow(this, new GroupBox { Text = ((VisWinTypes)nID).ToString(), Dock = DockStyle.Right }, VisWinTypes.visAnchorBarBuiltIn, nID);
+			w.Visible = false;
+			return w;
+		}
 	}
 }

@@ -345,7 +345,7 @@ namespace Scenario.Modeler.Forms
                 Scenario.WorkflowEngine.Engine.ActivityHelper.SetAttributes(txtProcessId.Text,xmlActivity.Name,xmlActivity.XMLAttributes,cmbUsers.SelectedItem.ToString());
             }
             // Restarts by completing the chosen activity with the chosen result value.
-            Scenario.WorkflowEngine.Engine.ActivityHelper.PlayActivity(txtProcessId.Text,cmbActivities.SelectedItem.ToString(),cmbUsers.SelectedItem.ToString(),Scenario.WAPI.ActivityHelper.ActivityOperation.complete,cmbValues.SelectedItem.ToString());
+            Scenario.WorkflowEngine.Engine.ActivityHelper.PlayActivity(txtProcessId.Text,cmbActivities.SelectedItem.ToString(),cmbUsers.SelectedItem.ToString(),Scenario.WAPI.ActivityHelper.ActivityOperation.Complete,cmbValues.SelectedItem.ToString());
 		}
 
 		private void cmbActivities_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -65,6 +65,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 		public string Description
 		{
 			get { return sDescription; }
+			set { sDescription = value; }
 		}
 
 		public XMLActivities XMLActivities

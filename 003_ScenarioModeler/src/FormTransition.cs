@@ -1,0 +1,82 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Visio;
+using Scenario.WorkflowEngine.DataModel.WorkflowProcesses;
+
+namespace Scenario.Modeler
+{
+	/// <summary>
+	/// Edits the transition kept in a Flow connector's Data1: From and To are shown (the model
+	/// build sets them from the glued shapes), the value that selects the transition is edited.
+	/// </summary>
+	public class FormTransition : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.Label lblFrom;
+		private System.Windows.Forms.Label lblTo;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.TextBox txtValue;
+		private System.Windows.Forms.Button btnSave;
+		private System.Windows.Forms.Button btnCancel;
+
+		private Shape m_Shape;
+		private XMLTransition xmlTransition = new XMLTransition();
+
+		public FormTransition(Shape oShape)
+		{
+			InitializeComponent();
+			m_Shape = oShape;
+			if (oShape.Data1 != "")
+				xmlTransition.Parse(oShape.Data1);
+			lblFrom.Text = "From: " + xmlTransition.From;
+			lblTo.Text = "To: " + xmlTransition.To;
+			txtValue.Text = xmlTransition.Value;
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.lblFrom = new System.Windows.Forms.Label();
+			this.lblTo = new System.Windows.Forms.Label();
+			this.label1 = new System.Windows.Forms.Label();
+			this.txtValue = new System.Windows.Forms.TextBox();
+			this.btnSave = new System.Windows.Forms.Button();
+			this.btnCancel = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			this.lblFrom.Location = new System.Drawing.Point(12, 12);
+			this.lblFrom.Size = new System.Drawing.Size(360, 20);
+			this.lblTo.Location = new System.Drawing.Point(12, 38);
+			this.lblTo.Size = new System.Drawing.Size(360, 20);
+			this.label1.Location = new System.Drawing.Point(12, 67);
+			this.label1.Size = new System.Drawing.Size(60, 20);
+			this.label1.Text = "Value";
+			this.txtValue.Location = new System.Drawing.Point(80, 64);
+			this.txtValue.Size = new System.Drawing.Size(292, 22);
+			this.btnSave.Location = new System.Drawing.Point(216, 100);
+			this.btnSave.Size = new System.Drawing.Size(75, 30);
+			this.btnSave.Text = "Save";
+			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+			this.btnCancel.Location = new System.Drawing.Point(297, 100);
+			this.btnCancel.Size = new System.Drawing.Size(75, 30);
+			this.btnCancel.Text = "Cancel";
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			this.ClientSize = new System.Drawing.Size(384, 142);
+			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblFrom, this.lblTo, this.label1, this.txtValue, this.btnSave, this.btnCancel });
+			this.Name = "FormTransition";
+			this.Text = "Transition";
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		private void btnSave_Click(object sender, System.EventArgs e)
+		{
+			xmlTransition.Value = txtValue.Text;
+			m_Shape.Data1 = xmlTransition.GetXML();
+			Close();
+		}
+
+		private void btnCancel_Click(object sender, System.EventArgs e)
+		{
+			Close();
+		}
+	}
+}

@@ -1,0 +1,58 @@
+using System.Linq;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Microsoft.Office.Interop.Visio;
+using Scenario.Modeler;
+using Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData;
+using Scenario.WorkflowEngine.DataModel.WorkflowProcesses;
+
+namespace Scenario.Tests.Modeler
+{
+	public class FormActivityTests
+	{
+		static FormActivity Open(string sMaster, out Shape shape)
+		{
+			shape = Utility.CreateTextOnlyShape(Ui.Drawing().Document.Pages[1], sMaster, "New", 1, 1, 1, 1);
+			XMLRoles roles = new XMLRoles();
+			return new FormActivity(shape, ref roles);
+		}
+
+		static string[] Items(FormActivity form, string sCombo)
+		{
+			return Ui.Get<ComboBox>(form, sCombo).Items.Cast<string>().ToArray();
+		}
+
+		[Test]
+		public void SaveWritesTheActivityIntoTheShape()
+		{
+			FormActivity form = Open("Activity", out Shape shape);
+			Assert.That(Items(form, "cmbDataTypes"), Is.EqualTo(new[] { "Number", "STRING", "YesNo" }));
+			Assert.That(Items(form, "cmbType"), Does.Contain("APPLICATION").And.Not.Contain("THROWER"));
+			Ui.Get<TextBox>(form, "txtName").Text = "Approve";
+			Ui.Get<ComboBox>(form, "cmbType").Text = "API";
+			Ui.Get<ComboBox>(form, "cmbDataTypes").Text = "YesNo";
+			Ui.Click(form, "btnSave_Click");
+
+			XMLActivity activity = new XMLActivity();
+			activity.Parse(shape.Data1);
+			Assert.That(activity.Name + activity.Type + activity.XMLBehaviour.XMLBehaviourExecution.XMLScript.DataType, Is.EqualTo("ApproveAPIYesNo"));
+			Assert.That(shape.Text, Is.EqualTo("Approve"));
+		}
+
+		[Test]
+		public void GatewayThrowerRefersToItsCatcher()
+		{
+			FormActivity form = Open("Gateway", out Shape shape);
+			Assert.That(Items(form, "cmbType"), Is.EqualTo(new[] { "CONDITION", "CATCHER", "THROWER" }));
+			Ui.Get<TextBox>(form, "txtName").Text = "Late";
+			Ui.Get<ComboBox>(form, "cmbType").Text = "THROWER";
+			Ui.Get<CheckBox>(form, "chkViewName").Checked = false;
+			Ui.Click(form, "btnSave_Click");
+
+			XMLActivity activity = new XMLActivity();
+			activity.Parse(shape.Data1);
+			Assert.That(activity.ReferenceActivity, Is.EqualTo("Catcher_Late"));
+			Assert.That(shape.Text, Is.Empty);
+		}
+	}
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NUnit.Framework;
+using AxMicrosoft.Office.Interop.VisOcx;
+
+namespace Scenario.Tests.Modeler
+{
+	/// <summary>
+	/// Reaches a form's controls and handlers as its designer code joins them, and answers the modal dialogs that a
+	/// handler opens.
+	/// </summary>
+	static class Ui
+	{
+		const BindingFlags ANY = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		public static T Get<T>(object form, string sField)
+		{
+			return (T)form.GetType().GetField(sField, ANY).GetValue(form);
+		}
+
+		public static void Click(object form, string sHandler)
+		{
+			form.GetType().GetMethod(sHandler, ANY).Invoke(form, new object[] { form, EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// Runs answer once on the first shown form whose type has that name, while the dialog's loop idles.
+		/// </summary>
+		public static void WhenShown(string sType, Action<Form> answer)
+		{
+			EventHandler idle = null;
+			idle = (o, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == sType);
+				if (form == null)
+					return;
+				Application.Idle -= idle;
+				answer(form);
+			};
+			Application.Idle += idle;
+		}
+
+		/// <summary>
+		/// A drawing control holding the stand-in's blank drawing, its stencil docked.
+		/// </summary>
+		public static AxDrawingControl Drawing()
+		{
+			AxDrawingControl drawing = new AxDrawingControl();
+			drawing.Src = System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "blank.vsd");
+			return drawing;
+		}
+	}
+}
