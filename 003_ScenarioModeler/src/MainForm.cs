@@ -166,7 +166,7 @@ namespace Scenario.Modeler
             log.Info("Inizializing Scenario Engine");
 
             //Loading file for default startup (blank)
-            OpenDocument("D:\\mySoftware\\ScenarioFramework\\TestEnvironment\\blank.vsd");
+            OpenDocument(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "blank.vsd"));
             ((Microsoft.Office.Interop.Visio.IVApplication)((Microsoft.Office.Interop.Visio.IVWindow)this.axDrawingControl1.Window).Application).OnDataChangeDelay = -2;
 		}
 
@@ -1179,8 +1179,8 @@ namespace Scenario.Modeler
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(1112, 611);
-            this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.axDrawingControl1);
+            this.Controls.Add(this.toolStrip1);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Menu = this.mainMenu1;
             this.Name = "MainForm";
@@ -1433,7 +1433,7 @@ namespace Scenario.Modeler
 			if( fd.ShowDialog() == DialogResult.OK )
 			{
                 AddSolutionXML(axDrawingControl1.Document, "Participants", xmlRoles.GetXML());
-                AddSolutionXML(axDrawingControl1.Document, "Workflow", xmlWorkflows.GetXML());
+                AddSolutionXML(axDrawingControl1.Document, "Workflows", xmlWorkflows.GetXML());
 				axDrawingControl1.Document.SaveAs(fd.FileName);
                 // After saving, the new file is reopened, so roles and workflows are re-read from
                 // what was just written.
@@ -1463,7 +1463,7 @@ namespace Scenario.Modeler
 
         private void menuApplications_Click(object sender, EventArgs e)
         {
-            Applications frmApplications = new Applications();
+            FormApplications frmApplications = new FormApplications();
             frmApplications.ShowDialog(this);
         }
 
@@ -1487,7 +1487,7 @@ namespace Scenario.Modeler
 
         private void menuCheck_Click(object sender, EventArgs e)
         {
-            string bin = Engine.FolderHelper.GetFolder(Scenario.WAPI.FolderHelper.FolderType.bin);
+            string bin = Engine.FolderHelper.GetFolder(Scenario.WAPI.FolderHelper.FolderType.Execution);
             string bin_checks, checklist_file;
             XmlDocument checks;
             XmlNode checklist;
@@ -1707,7 +1707,7 @@ namespace Scenario.Modeler
         {
             SaveAsWebApi.SaveDocAsWebPage(axDrawingControl1.Document,
           -1, -1, // Size of image (defaults to page size)
-          @"c:\temp\prova", // Fully qualified path and file name prefix
+          Path.Combine(Path.GetTempPath(), "prova"), // Fully qualified path and file name prefix
           15);
         }
 

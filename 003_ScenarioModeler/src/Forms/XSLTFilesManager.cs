@@ -20,7 +20,7 @@ namespace Scenario.Modeler.Forms
 		private System.Windows.Forms.Button btnClose;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
 
-		private System.Windows.Forms.Form mainForm;
+		private Scenario.Modeler.MainForm mainForm;
 		private string sFolder;
 		private XmlDocument checks = new XmlDocument();
 
@@ -32,7 +32,7 @@ namespace Scenario.Modeler.Forms
 			ShowChecks();
 		}
 
-		public System.Windows.Forms.Form MainForm
+		public Scenario.Modeler.MainForm MainForm
 		{
 			get { return mainForm; }
 			set { mainForm = value; }

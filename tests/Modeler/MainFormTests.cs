@@ -1,0 +1,285 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using NUnit.Framework;
+using Microsoft.Office.Interop.Visio;
+using AxMicrosoft.Office.Interop.VisOcx;
+using Scenario.Modeler;
+using Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData;
+using Scenario.WorkflowEngine.DataModel.WorkflowProcesses;
+
+namespace Scenario.Tests.Modeler
+{
+	using Engine = Scenario.WorkflowEngine.Engine;
+	using Application = System.Windows.Forms.Application;
+
+	public class MainFormTests
+	{
+		MainForm main;
+		string sDir, sRefused, sShown;
+
+		// The program starts as the user starts it (its Main, the entry assembly of this domain from then on): the
+		// login refuses an unknown name and accepts a known one, then the main window opens.
+		[OneTimeSetUp]
+		public void Start()
+		{
+			Ui.WhenShown("Login", f =>
+			{
+				Ui.Get<TextBox>(f, "txtUser").Text = "nobody";
+				Ui.Click(f, "btnOK_Click");
+				sRefused = Ui.Get<Label>(f, "lblMessage").Text;
+				Ui.Get<TextBox>(f, "txtUser").Text = "alice";
+				Ui.Click(f, "btnOK_Click");
+			});
+			Ui.WhenShown("MainForm", f =>
+			{
+				AxDrawingControl drawing = Ui.Get<AxDrawingControl>(f, "axDrawingControl1");
+				Array stencils;
+				drawing.Window.DockedStencils(out stencils);
+				sShown = drawing.Src + " " + drawing.Document.Pages.Count + " " + stencils.GetValue(0) + " " + ((MainForm)f).xmlWorkflows.Count + " " + f.Menu.MenuItems.Count;
+				f.Close();
+			});
+			AppDomain.CurrentDomain.ExecuteAssemblyByName(typeof(MainForm).Assembly.FullName);
+		}
+
+		[SetUp]
+		public void Create()
+		{
+			main = new MainForm();
+			sDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(sDir);
+		}
+
+		[TearDown]
+		public void Remove()
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				form.Dispose();
+			main.Dispose();
+			Directory.Delete(sDir, true);
+		}
+
+		AxDrawingControl Drawing { get { return Ui.Get<AxDrawingControl>(main, "axDrawingControl1"); } }
+
+		string[] Workflows()
+		{
+			return main.xmlWorkflows.Cast<XMLWorkflow>().Select(w => w.Name).ToArray();
+		}
+
+		object Call(string sMethod, params object[] args)
+		{
+			return typeof(MainForm).GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, args);
+		}
+
+		// Answers every form of that type shown while act runs.
+		static void Answering(string sType, Action<Form> answer, Action act)
+		{
+			EventHandler idle = (o, e) =>
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == sType).ToList())
+					answer(form);
+			};
+			Application.Idle += idle;
+			try { act(); }
+			finally { Application.Idle -= idle; }
+		}
+
+		// Writes in the file box of the open file dialog and presses its Open/Save button.
+		static void Choose(Form dialogForm, string sFile)
+		{
+			object dialog = Ui.Get<CommonDialog>(dialogForm, "owner");
+			BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
+			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(dialog)).Text = sFile;
+			((Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(dialog)).PerformClick();
+		}
+
+		string Model(params XElement[] pages)
+		{
+			string sFile = Path.Combine(sDir, "model.vsd");
+			string[] masters = { "Start", "Intermediate", "Activity", "Flow", "Message Flow", "3D stack top" };
+			new XElement("Drawing", new XElement("Stencil", new XAttribute("Name", "BPMN.vss")),
+				new XElement("Solution", new XAttribute("Name", "Workflows"), "<SolutionXML Name='Workflows'><Workflows><Workflow Name=\"Page-1\"/></Workflows></SolutionXML>"),
+				masters.Select((m, i) => new XElement("Master", new XAttribute("ID", i + 1), new XAttribute("Name", m), new XAttribute("OneD", m.EndsWith("Flow")))),
+				pages).Save(sFile);
+			return sFile;
+		}
+
+		static XElement Shape(int id, string sMaster, string sData1, int from = 0, int to = 0)
+		{
+			return new XElement("Shape", new XAttribute("ID", id), new XAttribute("Name", sMaster + id), new XAttribute("Master", sMaster), new XAttribute("Data1", sData1),
+				new XAttribute("OneD", from > 0), from > 0 ? new XAttribute("BeginTo", from) : null, to > 0 ? new XAttribute("EndTo", to) : null);
+		}
+
+		[Test]
+		public void StartRefusesAnUnknownUserThenShowsTheBlankDrawing()
+		{
+			Assert.That(sRefused, Is.EqualTo("Unknown user nobody."));
+			Assert.That(sShown, Is.EqualTo(Path.Combine(TestContext.CurrentContext.TestDirectory, "blank.vsd") + " 1 BPMN.vss 1 6"));
+		}
+
+		[Test]
+		public void SaveAndSaveAsKeepTheRolesAndTheWorkflows()
+		{
+			string sFile = Path.Combine(sDir, "model.vsd"), sCopy = Path.Combine(sDir, "copy.vsd");
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "blank.vsd"), sFile);
+			Call("OpenDocument", sFile);
+			Ui.Get<XMLRoles>(main, "xmlRoles").Add(new XMLRole("R1", "Clerk"));
+			Ui.Click(main, "menuNewBP_Click");
+			Ui.Click(main, "menuSave_Click");
+			Call("OpenDocument", sFile);
+			Assert.That(Workflows(), Is.EqualTo(new[] { "Page-1", "Page-2" }));
+			Assert.That(Ui.Get<XMLRoles>(main, "xmlRoles").Count, Is.EqualTo(1));
+
+			Ui.WhenShown("DialogForm", f => Choose(f, sCopy));
+			Ui.Click(main, "mnuSaveAs_Click");
+			Assert.That(Drawing.Src, Is.EqualTo(sCopy));
+			Assert.That(Workflows(), Is.EqualTo(new[] { "Page-1", "Page-2" }));
+			Assert.That(Ui.Get<XMLRoles>(main, "xmlRoles").Count, Is.EqualTo(1));
+		}
+
+		[Test]
+		public void NewPageRegistersAWorkflowAndDeletingThePageDropsIt()
+		{
+			Ui.Click(main, "menuNewBP_Click");
+			Assert.That(Workflows(), Is.EqualTo(new[] { "Page-1", "Page-2" }));
+			Drawing.Document.Pages["Page-2"].Delete(0);
+			Assert.That(Workflows(), Is.EqualTo(new[] { "Page-1" }));
+		}
+
+		[Test]
+		public void BuildModelReadsTheShapesOfEachPage()
+		{
+			Call("OpenDocument", Model(new XElement("Page", new XAttribute("Name", "Page-1"),
+				Shape(1, "Start", ""), Shape(2, "Activity", "<Activity Name=\"Approve\" Type=\"API\"/>"), Shape(3, "Intermediate", ""),
+				Shape(4, "Flow", "", 1, 2), Shape(5, "Flow", "<Transition Value=\"YES\"/>", 2, 3), Shape(6, "Message Flow", "", 2, 3),
+				Shape(7, "3D stack top", "<Attributes><Attribute Name=\"Customer\">ACME</Attribute></Attributes>")),
+				new XElement("Page", new XAttribute("Name", "Page-2"))));
+			Assert.That(main.BuildModel(), Is.EqualTo("Page-2 not created.\n"));
+			XMLWorkflow workflow = main.xmlWorkflows.GetWorkflowByName("Page-1");
+			Assert.That(workflow.XMLActivities.Cast<XMLActivity>().Select(a => a.Name), Is.EqualTo(new[] { "Start", "Approve", "End" }));
+			Assert.That(workflow.XMLTransitions.Cast<XMLTransition>().Select(t => t.From + ">" + t.To + t.Value), Is.EqualTo(new[] { "Start>Approve", "Approve>EndYES" }));
+			XMLMessage message = (XMLMessage)workflow.XMLMessages[0];
+			Assert.That(message.From + ">" + message.To, Is.EqualTo("Approve>End"));
+			Assert.That(workflow.XMLAttributes.Get("Customer").Value, Is.EqualTo("ACME"));
+		}
+
+		[Test]
+		public void CreateTemplateWritesOneFilePerWorkflow()
+		{
+			Ui.Click(main, "menuNewBP_Click");
+			Ui.Get<FolderBrowserDialog>(main, "folderBrowserDialog1").SelectedPath = sDir;
+			Ui.WhenShown("DialogForm", f => Ui.Get<Button>(Ui.Get<CommonDialog>(f, "owner"), "okButton").PerformClick());
+			Ui.Click(main, "mnuCreateTemplate_Click");
+			Assert.That(Directory.GetFiles(sDir).Select(Path.GetFileName).OrderBy(s => s), Is.EqualTo(new[] { "Page-1.xml", "Page-2.xml" }));
+			XMLWorkflow workflow = new XMLWorkflow();
+			workflow.Parse(File.ReadAllText(Path.Combine(sDir, "Page-2.xml")));
+			Assert.That(workflow.Name, Is.EqualTo("Page-2"));
+		}
+
+		[Test]
+		public void CheckRunsTheShippedCheckOnEachWorkflow()
+		{
+			string sChecks = Path.Combine(EngineFolder.Home, "bin", "Checks");
+			Directory.CreateDirectory(sChecks);
+			foreach (string sFile in Directory.GetFiles(Path.Combine(TestContext.CurrentContext.TestDirectory, "wapi", "bin", "Checks")))
+				File.Copy(sFile, Path.Combine(sChecks, Path.GetFileName(sFile)), true);
+			string sShown = null;
+			Ui.WhenShown("XSLTCheck", f => { sShown = Ui.Get<Label>(f, "lblError").Text; f.Close(); });
+			Ui.Click(main, "menuCheck_Click");
+			Assert.That(sShown, Is.EqualTo("Workflow Page-1: no Start activity."));
+		}
+
+		[Test]
+		public void OpenInstanceDrawsTheInstanceOnANewPage()
+		{
+			string sId = Engine.ProcessHelper.StartWorkflow("Order", null, true);
+			Ui.WhenShown("ProcessesList", f =>
+			{
+				Ui.Get<RadioButton>(f, "optOneProcess").Checked = true;
+				Ui.Get<TextBox>(f, "txtID").Text = sId;
+				Ui.Click(f, "btnLoad_Click");
+			});
+			Answering("FormActivity", f => f.Close(), () => Answering("FormAttributes", f => f.Close(), () => Ui.Click(main, "menuInstanceOpen_Click")));
+			Page page = Drawing.Document.Pages["Order"];
+			Assert.That(page.Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "Start", "Approve", "End", "Attributes" }));
+			Assert.That(main.xmlWorkflows.GetWorkflowByName("Order").ProcessId, Is.EqualTo(sId));
+		}
+
+		[Test]
+		public void ProcessPropertiesRenamesThePageAndItsWorkflow()
+		{
+			Ui.WhenShown("ProcessProperties", f =>
+			{
+				Ui.Get<TextBox>(f, "txtName").Text = "Billing";
+				Ui.Get<TextBox>(f, "txtDescription").Text = "Bills";
+				Ui.Click(f, "btnOK_Click");
+			});
+			Ui.Click(main, "menuProcessProperties_Click");
+			Assert.That(Drawing.Document.Pages[1].Name, Is.EqualTo("Billing"));
+			Assert.That(main.xmlWorkflows.GetWorkflowByName("Billing").Description, Is.EqualTo("Bills"));
+		}
+
+		[Test]
+		public void RightClickOnAShapeOffersItsMenu()
+		{
+			main.Show();
+			Shape shape = Utility.CreateTextOnlyShape(Drawing.Document.Pages[1], "Start", "Go", 1, 1, 1, 1);
+			EVisOcx_MouseUpEvent click = new EVisOcx_MouseUpEvent(2, 2, 1.5, 1.5, false);
+			ContextMenu menu = Ui.Get<ContextMenu>(main, "shapeShortcutMenu");
+			// The menu's own loop idles too: the menu is dismissed from there.
+			EventHandler dismiss = null;
+			dismiss = (o, e) =>
+			{
+				object tracker = Ui.Get<object>(menu, "tracker");
+				if (tracker == null)
+					return;
+				Application.Idle -= dismiss;
+				tracker.GetType().GetMethod("Deactivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, null);
+			};
+			Application.Idle += dismiss;
+			Call("axDrawingControl1_MouseUpEvent", Drawing, click);
+			Assert.That(click.cancelDefault, Is.True);
+			Assert.That(menu.Tag, Is.SameAs(shape));
+			string sShown = null;
+			Ui.WhenShown("MessageBoxForm", f => { sShown = Ui.Get<string>(f, "msgbox_text"); f.Close(); });
+			Call("shortcutMenu_Click", menu.MenuItems[0], EventArgs.Empty);
+			Assert.That(sShown, Is.EqualTo("Hai selezionatoGo"));
+		}
+
+		[Test]
+		public void SuperUserItemsOpenTheirWindowsAndTools()
+		{
+			main.Show();
+			Ui.Click(main, "menuStencilInfosName_Click");
+			Ui.Click(main, "mnuWindowSettings_Click");
+			Ui.Click(main, "mnuXSDEditor_Click");
+			Ui.Click(main, "menuXMLDB_Click");
+			Ui.Click(main, "menuXSDInference_Click");
+			Ui.Click(main, "menuItem16_Click");
+			Assert.That(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name),
+				Is.SupersetOf(new[] { "AnchorBarForm", "VisioWindows", "SchemaEditor", "Form1", "XSDInference" }));
+			Assert.That(Ui.Get<ListView>(Application.OpenForms["AnchorBarForm"], "myListView").Items.Count, Is.EqualTo(Drawing.Document.Application.Documents["BPMN.vss"].Masters.Count));
+			Assert.That(Drawing.Document.Pages[1].Shapes.Cast<Shape>().Select(s => s.Master.NameU + s.Text), Is.EqualTo(new[] { "Warningprova" }));
+		}
+
+		[Test]
+		public void EasterEggShapesGoOnALayerThatTheLayersManagerDeletes()
+		{
+			main.Show();
+			Utility.CreateTextOnlyShape(Drawing.Document.Pages[1], "Intermediate", "End", 1, 1, 1, 1);
+			Ui.Click(main, "menuItem19_Click");
+			Layer layer = Drawing.Document.Pages[1].Layers["Execution1"];
+			Assert.That(layer.Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "ProvaEnd" }));
+			Ui.Click(main, "menuLayersManager_Click");
+			Form manager = Application.OpenForms["LayersManager"];
+			TreeView tree = Ui.Get<TreeView>(manager, "tvLayers");
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Ui.Click(manager, "btnDelete_Click");
+			Assert.That(Drawing.Document.Pages[1].Layers.Count, Is.EqualTo(0));
+			Assert.That(Drawing.Document.Pages[1].Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "End" }));
+		}
+	}
+}
