@@ -79,7 +79,7 @@ namespace Scenario.Tests.Modeler
 		{
 			EventHandler idle = (o, e) =>
 			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == sType).ToList())
+				foreach (Form form in Ui.Shown(sType))
 					answer(form);
 			};
 			Application.Idle += idle;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -26,6 +27,14 @@ namespace Scenario.Tests.Modeler
 		}
 
 		/// <summary>
+		/// The visible open forms whose type has that name.
+		/// </summary>
+		public static IEnumerable<Form> Shown(string sType)
+		{
+			return Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == sType).ToList();
+		}
+
+		/// <summary>
 		/// Runs answer once on the first shown form whose type has that name, while the dialog's loop idles.
 		/// </summary>
 		public static void WhenShown(string sType, Action<Form> answer)
@@ -33,7 +42,7 @@ namespace Scenario.Tests.Modeler
 			EventHandler idle = null;
 			idle = (o, e) =>
 			{
-				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == sType);
+				Form form = Shown(sType).FirstOrDefault();
 				if (form == null)
 					return;
 				Application.Idle -= idle;

@@ -22,13 +22,15 @@ namespace Scenario.Modeler.Forms
 
 		private Scenario.Modeler.MainForm mainForm;
 		private string sFolder;
+		private string sListFile;
 		private XmlDocument checks = new XmlDocument();
 
 		public XSLTFilesManager()
 		{
 			InitializeComponent();
 			sFolder = Engine.FolderHelper.GetFolder(Scenario.WAPI.FolderHelper.FolderType.CheckList);
-			checks.Load(Path.Combine(sFolder, "checkslist.xml"));
+			sListFile = Path.Combine(sFolder, "checkslist.xml");
+			checks.Load(sListFile);
 			ShowChecks();
 		}
 
@@ -115,7 +117,7 @@ namespace Scenario.Modeler.Forms
 			XmlElement check = checks.CreateElement("Check");
 			check.SetAttribute("File", sName);
 			checks.DocumentElement.AppendChild(check);
-			checks.Save(Path.Combine(sFolder, "checkslist.xml"));
+			checks.Save(sListFile);
 			ShowChecks();
 		}
 
@@ -124,7 +126,7 @@ namespace Scenario.Modeler.Forms
 			XmlNode check = checks.DocumentElement.ChildNodes[index];
 			File.Delete(Path.Combine(sFolder, check.Attributes["File"].Value + ".xslt"));
 			checks.DocumentElement.RemoveChild(check);
-			checks.Save(Path.Combine(sFolder, "checkslist.xml"));
+			checks.Save(sListFile);
 			ShowChecks();
 		}
 
