@@ -12,10 +12,10 @@ namespace Scenario.Tests.Model
 		const string FUNCTION = "<Function Name=\"Sum\" Type=\"\"><Application>Calc</Application><Parameters></Parameters>"
 			+ "<Result Code=\"0\"><Message></Message><Parameters></Parameters></Result></Function>";
 
-		const string WORKFLOW = "<Workflow Name=\"Order\" ProcessId=\"7\" Status=\"RUNNING\"><Description>Orders</Description>"
+		static readonly string WORKFLOW = "<Workflow Name=\"Order\" ProcessId=\"7\" Status=\"RUNNING\"><Description>Orders</Description>"
 			+ "<Activities><Activity ProcessId=\"7\" Name=\"Approve\" Type=\"APPLICATION\" CatchType=\"\" ReferenceActivity=\"\">"
 			+ "<Description>Approve it</Description><Behaviour><Start Mode=\"MANUAL\" OnlyOne=\"YES\"><Report>s</Report></Start>"
-			+ "<Execution Mode=\"AUTOMATIC\" Type=\"APPLICATION\"><Report>e</Report><Script Type=\"APPLICATION\" DataType=\"YesNo\">" + FUNCTION + "</Script></Execution>"
+			+ "<Execution Mode=\"AUTOMATIC\" Type=\"APPLICATION\"><Report>e</Report><Script Type=\"APPLICATION\" DataType=\"YesNo\">" + FUNCTION.Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;") + "</Script></Execution>"
 			+ "<Finish Mode=\"AUTOMATIC\"><Report>f</Report></Finish></Behaviour>"
 			+ "<Attributes><Attribute Name=\"Application.Code\">0</Attribute></Attributes>"
 			+ "<Grants><Grant Type=\"EXECUTION\" Enabled=\"YES\"><Users><User Key=\"bob\"></User></Users>"
@@ -42,6 +42,16 @@ namespace Scenario.Tests.Model
 			Assert.That(((XMLGrant)vActivity.XMLGrants[0]).XMLUsers.GetUser("bob").Key, Is.EqualTo("bob"));
 			Assert.That(((XMLTransition)vSecond.XMLTransitions[1]).Value, Is.EqualTo("YES"));
 			Assert.That(vSecond.ProcessId + vSecond.Status + vSecond.Description, Is.EqualTo("7RUNNINGOrders"));
+		}
+
+		[Test]
+		public void ConditionScriptSurvivesRoundTrip()
+		{
+			XMLActivity vActivity = new XMLActivity();
+			vActivity.XMLBehaviour.XMLBehaviourExecution.XMLScript.Value = "Amount < 1000";
+			XMLActivity vRead = new XMLActivity();
+			vRead.Parse(vActivity.GetXML());
+			Assert.That(vRead.XMLBehaviour.XMLBehaviourExecution.XMLScript.Value, Is.EqualTo("Amount < 1000"));
 		}
 
 		[Test]

@@ -71,9 +71,9 @@ namespace Scenario.Tests.bOS
 		{
 			XMLNode root = new XMLNode("Root");
 			root.AddAttribute(new XMLAttribute("Id", 7));
-			root.AddAttribute(new XMLAttribute("Name", "a&b"));
+			root.AddAttribute(new XMLAttribute("Name", "a&b\"c"));
 			XMLNode child = new XMLNode("Child");
-			child.AddNode(new XMLNode("Leaf", "x&y"));
+			child.AddNode(new XMLNode("Leaf", "x&y<z>"));
 			root.AddNode(child);
 			root.AddNode(new XMLNode("Empty"));
 			return root;
@@ -83,14 +83,17 @@ namespace Scenario.Tests.bOS
 		public void NodeTreeIndented()
 		{
 			Assert.That(Tree().GetXML(true, 0), Is.EqualTo(
-				"<Root Id=\"7\" Name=\"a&amp;b\">\r\n\t<Child>\r\n\t\t<Leaf>x&amp;y</Leaf>\r\n\t</Child>\r\n\t<Empty></Empty>\r\n</Root>\r\n"));
+				"<Root Id=\"7\" Name=\"a&amp;b&quot;c\">\r\n\t<Child>\r\n\t\t<Leaf>x&amp;y&lt;z&gt;</Leaf>\r\n\t</Child>\r\n\t<Empty></Empty>\r\n</Root>\r\n"));
 		}
 
 		[Test]
 		public void NodeTreeFlat()
 		{
 			Assert.That(Tree().GetXML(false, 0), Is.EqualTo(
-				"<Root Id=\"7\" Name=\"a&amp;b\"><Child><Leaf>x&amp;y</Leaf></Child><Empty></Empty></Root>"));
+				"<Root Id=\"7\" Name=\"a&amp;b&quot;c\"><Child><Leaf>x&amp;y&lt;z&gt;</Leaf></Child><Empty></Empty></Root>"));
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(Tree().GetXML(false, 0));
+			Assert.That(doc.DocumentElement.GetAttribute("Name") + doc.DocumentElement.InnerText, Is.EqualTo("a&b\"cx&y<z>"));
 			string sNull = null;
 			Assert.That(XMLNode.getValueTranscoded(ref sNull), Is.Empty);
 		}

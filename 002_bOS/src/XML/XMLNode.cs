@@ -3,12 +3,12 @@ using System.Text;
 namespace bOS.XML 
 {
 	/// <summary>
-	/// Only '&amp;' in values is escaped. Names are written exactly as given.
+	/// '&amp;', '&lt;', '&gt;' and '&quot;' in values are escaped. Names are written exactly as given.
 	/// </summary>
 	public class XMLNode
 	{
-		static private char[]  vSpecialCharacter = new char[] {'&'};
-		static private string[] vSpecialCode = new string [] {"&amp;"};
+		static private char[]  vSpecialCharacter = new char[] {'&', '<', '>', '"'};
+		static private string[] vSpecialCode = new string [] {"&amp;", "&lt;", "&gt;", "&quot;"};
 
 		private string	sName = string.Empty;
 		private string	sValue = string.Empty;
@@ -78,7 +78,7 @@ namespace bOS.XML
 			for (int xIndexString = 0; xIndexString < sValue.Length; ++ xIndexString)
 			{
 				bool bReplace = true;
-				for (int xIndex = 0; xIndex < 1 && bReplace; ++ xIndex)
+				for (int xIndex = 0; xIndex < vSpecialCharacter.Length && bReplace; ++ xIndex)
 				{
 					if (sValue[xIndexString] == (vSpecialCharacter[xIndex]))
 				{

@@ -6,7 +6,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 
 	/// <summary>
 	/// This XML access class implement the Write and Read from XML of the script of an execution
-	/// The value is the element content; an APPLICATION script holds a Function element.
+	/// The value is the element's text; an APPLICATION script holds a Function element's XML as text.
 	/// 
 	/// <Script Type="" DataType="">value</Script>
 	/// 
@@ -73,8 +73,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 						break;
 				}
 			}
-			// A value written as XML comes back as XML, any other as text.
-			sValue = node2Parse.FirstChild is XmlElement ? node2Parse.InnerXml : node2Parse.InnerText;
+			sValue = node2Parse.InnerText;
 		}
 
 		public override XMLNode GetXMLNode()
