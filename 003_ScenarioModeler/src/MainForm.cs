@@ -1912,11 +1912,12 @@ namespace Scenario.Modeler
         {
             // The flag is raised only around Pages.Add, so that axDrawingControl1_PageAdded does
             // not register an extra empty workflow for this page. The workflow passed in is added
-            // instead.
+            // instead, under the page's name.
             bNotApplyAddEvent = true;
             Microsoft.Office.Interop.Visio.Page newPage = this.axDrawingControl1.Document.Pages.Add();
             bNotApplyAddEvent = false;
             newPage.Name = GetPageName(xmlWorkflow.Name);
+            xmlWorkflow.Name = newPage.Name;
             xmlWorkflows.Add(xmlWorkflow);
             XMLActivity xmlActivity=null;
             Microsoft.Office.Interop.Visio.Shape shape=null;

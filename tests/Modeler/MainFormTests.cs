@@ -193,8 +193,10 @@ namespace Scenario.Tests.Modeler
 		}
 
 		[Test]
-		public void OpenInstanceDrawsTheInstanceOnANewPage()
+		public void OpenInstanceDrawsTheInstanceOnANewPageWithItsOwnWorkflow()
 		{
+			Ui.WhenShown("ProcessProperties", f => { Ui.Get<TextBox>(f, "txtName").Text = "Order"; Ui.Click(f, "btnOK_Click"); });
+			Ui.Click(main, "menuProcessProperties_Click");
 			string sId = Engine.ProcessHelper.StartWorkflow("Order", null, true);
 			Ui.WhenShown("ProcessesList", f =>
 			{
@@ -203,9 +205,17 @@ namespace Scenario.Tests.Modeler
 				Ui.Click(f, "btnLoad_Click");
 			});
 			Answering("FormActivity", f => f.Close(), () => Answering("FormAttributes", f => f.Close(), () => Ui.Click(main, "menuInstanceOpen_Click")));
-			Page page = Drawing.Document.Pages["Order"];
+			Page page = Drawing.Document.Pages["Order_2"];
 			Assert.That(page.Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "Start", "Approve", "End", "Attributes" }));
-			Assert.That(main.xmlWorkflows.GetWorkflowByName("Order").ProcessId, Is.EqualTo(sId));
+
+			Ui.Get<FolderBrowserDialog>(main, "folderBrowserDialog1").SelectedPath = sDir;
+			Ui.WhenShown("DialogForm", f => Ui.Get<Button>(Ui.Get<CommonDialog>(f, "owner"), "okButton").PerformClick());
+			Answering("MessageBoxForm", f => f.Close(), () => Ui.Click(main, "mnuCreateTemplate_Click"));
+			XMLWorkflow template = new XMLWorkflow(), instance = new XMLWorkflow();
+			template.Parse(File.ReadAllText(Path.Combine(sDir, "Order.xml")));
+			instance.Parse(File.ReadAllText(Path.Combine(sDir, "Order_2.xml")));
+			Assert.That(template.ProcessId, Is.Empty);
+			Assert.That(instance.ProcessId, Is.EqualTo(sId));
 		}
 
 		[Test]
