@@ -6,8 +6,8 @@ using Scenario.WorkflowEngine.DataModel.WorkflowProcesses;
 namespace Scenario.Modeler
 {
 	/// <summary>
-	/// Edits the transition kept in a Flow connector's Data1: From and To are shown (the model
-	/// build sets them from the glued shapes), the value that selects the transition is edited.
+	/// Edits the transition kept in a Flow connector's Data1: From and To are shown (taken from the
+	/// glued shapes when Data1 has none) and saved with the value that selects the transition.
 	/// </summary>
 	public class FormTransition : System.Windows.Forms.Form
 	{
@@ -27,6 +27,17 @@ namespace Scenario.Modeler
 			m_Shape = oShape;
 			if (oShape.Data1 != "")
 				xmlTransition.Parse(oShape.Data1);
+			// A Flow drawn here has none yet: the activity glued at its begin is From, the one at its end is To.
+			if (xmlTransition.From == "" && xmlTransition.To == "")
+				foreach (Connect connect in oShape.Connects)
+				{
+					XMLActivity xmlActivity = new XMLActivity();
+					xmlActivity.Parse(connect.ToSheet.Data1);
+					if (connect.FromPart == (int)VisFromParts.visBegin)
+						xmlTransition.From = xmlActivity.Name;
+					else if (connect.FromPart == (int)VisFromParts.visEnd)
+						xmlTransition.To = xmlActivity.Name;
+				}
 			lblFrom.Text = "From: " + xmlTransition.From;
 			lblTo.Text = "To: " + xmlTransition.To;
 			txtValue.Text = xmlTransition.Value;

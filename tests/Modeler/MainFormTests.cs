@@ -167,6 +167,26 @@ namespace Scenario.Tests.Modeler
 		}
 
 		[Test]
+		public void DoubleClickOnAFlowShowsAndSavesItsGluedActivities()
+		{
+			Call("OpenDocument", Model(new XElement("Page", new XAttribute("Name", "Page-1"), Shape(1, "Activity", "<Activity Name=\"A\" Type=\"API\"/>"),
+				Shape(2, "Activity", "<Activity Name=\"B\" Type=\"API\"/>"), Shape(3, "Flow", "", 1, 2))));
+			Shape flow = Drawing.Document.Pages[1].Shapes[3];
+			string sShown = null;
+			Ui.WhenShown("FormTransition", f =>
+			{
+				sShown = Ui.Get<Label>(f, "lblFrom").Text + " " + Ui.Get<Label>(f, "lblTo").Text;
+				Ui.Get<TextBox>(f, "txtValue").Text = "YES";
+				Ui.Click(f, "btnSave_Click");
+			});
+			Call("axDrawingControl1_BeforeShapeTextEdit", Drawing, new EVisOcx_BeforeShapeTextEditEvent(flow));
+			Assert.That(sShown, Is.EqualTo("From: A To: B"));
+			XMLTransition transition = new XMLTransition();
+			transition.Parse(flow.Data1);
+			Assert.That(transition.From + ">" + transition.To + transition.Value, Is.EqualTo("A>BYES"));
+		}
+
+		[Test]
 		public void CreateTemplateWritesOneFilePerWorkflow()
 		{
 			Ui.Click(main, "menuNewBP_Click");
