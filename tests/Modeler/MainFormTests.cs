@@ -296,6 +296,24 @@ namespace Scenario.Tests.Modeler
 		}
 
 		[Test]
+		public void XSDInferenceSavesASchemaThatTheFileMeets()
+		{
+			string sXml = Path.Combine(sDir, "order.xml"), sXsd = Path.Combine(sDir, "order.xsd");
+			File.WriteAllText(sXml, "<Order Id=\"7\"><Item>Pen</Item><Item>Ink</Item></Order>");
+			Ui.Click(main, "menuXSDInference_Click");
+			Form inference = Application.OpenForms["XSDInference"];
+			Ui.WhenShown("DialogForm", f => Choose(f, sXml));
+			Ui.Click(inference, "btnOpen_Click");
+			Ui.WhenShown("DialogForm", f => Choose(f, sXsd));
+			Ui.Click(inference, "btnSave_Click");
+			System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings { ValidationType = System.Xml.ValidationType.Schema };
+			settings.Schemas.Add(null, sXsd);
+			using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(sXml, settings))
+				while (reader.Read()) ;
+			Assert.That(File.ReadAllText(sXsd), Does.Contain("name=\"Order\""));
+		}
+
+		[Test]
 		public void EasterEggShapesGoOnALayerThatTheLayersManagerDeletes()
 		{
 			main.Show();

@@ -113,7 +113,7 @@ namespace Scenario.Modeler.XSD
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
 			if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
-				File.WriteAllText(saveFileDialog1.FileName, txtSchema.Text);
+				File.WriteAllText(saveFileDialog1.FileName, txtSchema.Text, System.Text.Encoding.Unicode);
 		}
 	}
 }
