@@ -1,7 +1,7 @@
 /* Stand-in: a plain stand-in for the native workflow engine WAPI.dll (C with libxml2), with the entry points that the
    Scenario.WAPI wrappers reach. State is XML files in the folder named by the environment variable SCENARIO_WAPI_HOME,
    else the folder "wapi" beside this library (the execution directory; the check-list folder is its bin/Checks):
-     templates/<Name>.xml  one <Workflow> each (a <Workflows> file gives its first)   counter  the last process id
+     templates/<Name>.xml  its one <Workflow> (as Create Template writes it)   counter  the last process id
      instances/<id>.xml    one process each   datatypes.xml users.xml roles.xml applications.xml  read as they are
    An instance is its template with ProcessId, Status and the attribute WorkflowProcess.Id, every activity CREATED.
    Starting stores the given attributes, sets RUNNING, completes Start and queues what Start's transitions lead to.
@@ -99,13 +99,6 @@ static xmlNodePtr need(xmlNodePtr n, const char *name)
 	return c ? c : xmlNewChild(n, NULL, BAD_CAST name, NULL);
 }
 
-/* the first workflow of a <Workflow> or <Workflows> document */
-static xmlNodePtr first(xmlDocPtr d)
-{
-	xmlNodePtr w = xmlDocGetRootElement(d);
-	return w && !strcmp((const char *)w->name, "Workflows") ? child(w, "Workflow") : w;
-}
-
 static xmlDocPtr load(const char *file)
 {
 	return xmlReadFile(file, NULL, XML_PARSE_NOBLANKS | XML_PARSE_NOERROR | XML_PARSE_NOWARNING);
@@ -156,17 +149,15 @@ static void store(xmlDocPtr d)
 	xmlFree(id);
 }
 
-/* a <Workflows> of every workflow in the folder's files */
+/* a <Workflows> of the one workflow of each of the folder's files */
 static xmlDocPtr all(const char *dir)
 {
 	xmlDocPtr d = document("Workflows"), f;
-	xmlNodePtr w;
 	struct dirent **e;
 	int i, n = scandir(path(dir, NULL, NULL), &e, NULL, versionsort);
 	for (i = 0; i < n; free(e[i++])) {
 		if (!strstr(e[i]->d_name, ".xml") || !(f = load(path("%s/%s", dir, e[i]->d_name)))) continue;
-		for (w = first(f); w; w = next(w->next, "Workflow"))
-			xmlAddChild(xmlDocGetRootElement(d), xmlDocCopyNode(w, d, 1));
+		xmlAddChild(xmlDocGetRootElement(d), xmlDocCopyNode(xmlDocGetRootElement(f), d, 1));
 		xmlFreeDoc(f);
 	}
 	if (n >= 0) free(e);
@@ -225,12 +216,12 @@ static xmlDocPtr create(const char *name, Response *r)
 	char id[32];
 	long n = 0;
 	FILE *f;
-	if (!t || !first(t)) { xmlFreeDoc(t); fail(r, 1, "Unknown template: %s", name); return NULL; }
+	if (!t) { xmlFreeDoc(t); fail(r, 1, "Unknown template: %s", name); return NULL; }
 	if ((f = fopen(path("counter", NULL, NULL), "r"))) { if (fscanf(f, "%ld", &n) != 1) n = 0; fclose(f); }
 	if ((f = fopen(path("counter", NULL, NULL), "w"))) { fprintf(f, "%ld\n", ++n); fclose(f); }
 	snprintf(id, sizeof id, "%ld", n);
 	d = xmlNewDoc(BAD_CAST "1.0");
-	xmlDocSetRootElement(d, w = xmlDocCopyNode(first(t), d, 1));
+	xmlDocSetRootElement(d, w = xmlDocCopyNode(xmlDocGetRootElement(t), d, 1));
 	xmlFreeDoc(t);
 	xmlSetProp(w, BAD_CAST "ProcessId", BAD_CAST id);
 	xmlSetProp(w, BAD_CAST "Status", BAD_CAST "CREATED");
@@ -297,7 +288,7 @@ static char *list(int kind, const char *id, const char *user, Response *r)
 	xmlNodePtr w, a;
 	if (!d) return NULL;
 	out = document("Activities");
-	for (w = first(d); w; w = next(w->next, "Workflow"))
+	for (w = id ? xmlDocGetRootElement(d) : child(xmlDocGetRootElement(d), "Workflow"); w; w = next(w->next, "Workflow"))
 		for (a = child(child(w, "Activities"), "Activity"); a; a = next(a->next, "Activity"))
 			if (pick(kind, child(a, "Log"), user)) xmlAddChild(xmlDocGetRootElement(out), xmlDocCopyNode(a, out, 1));
 	xmlFreeDoc(d);
