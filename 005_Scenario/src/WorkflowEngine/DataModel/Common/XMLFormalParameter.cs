@@ -13,17 +13,28 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 	/// </summary>
 	public class XMLFormalParameter : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Parameter";
 		private const string NAME_ATTRIBUTE = "Name";
 		private const string TYPE_ATTRIBUTE = "Type";
 		private const string BIND_ATTRIBUTE = "Bind";
 		private const string MANDATORY_ATTRIBUTE = "Mandatory";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sName;
 		private string	sType;
 		private string	sBind;
 		private bool	bMandatory;
 		private string	sValue;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLFormalParameter()
 		{
@@ -35,34 +46,60 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Name
 		{
-			get { return sName; }
-			set { sName = value; }
+			get {
+				return sName;
+			}
+			set {
+				sName = value;
+			}
 		}
 
 		public string Type
 		{
-			get { return sType; }
-			set { sType = value; }
+			get {
+				return sType;
+			}
+			set {
+				sType = value;
+			}
 		}
 
 		public string Bind
 		{
-			get { return sBind; }
-			set { sBind = value; }
+			get {
+				return sBind;
+			}
+			set {
+				sBind = value;
+			}
 		}
 
 		public bool Mandatory
 		{
-			get { return bMandatory; }
+			get {
+				return bMandatory;
+			}
 		}
 
 		public string Value
 		{
-			get { return sValue; }
-			set { sValue = value; }
+			get {
+				return sValue;
+			}
+			set {
+				sValue = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -108,5 +145,7 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 			node.AddAttribute(new XMLAttribute(MANDATORY_ATTRIBUTE, bMandatory ? "YES" : "NO"));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -14,7 +14,14 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 	/// </summary>
 	public class XMLFormalParameters : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Parameters";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLFormalParameters()
 		{
@@ -25,6 +32,10 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -54,5 +65,7 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 				nodeList.AddNode(this[i].GetXMLNode());
 			return nodeList;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -16,14 +16,25 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 	/// </summary>
 	public class XMLGrant : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Grant";
 		private const string TYPE_ATTRIBUTE = "Type";
 		private const string ENABLED_ATTRIBUTE = "Enabled";
+
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
 
 		private string	sType;
 		private string	sEnabled;
 		private XMLUsers	vUsers;
 		private XMLRoles	vRoles;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLGrant()
 		{
@@ -35,28 +46,50 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Type
 		{
-			get { return sType; }
-			set { sType = value; }
+			get {
+				return sType;
+			}
+			set {
+				sType = value;
+			}
 		}
 
 		public string Enabled
 		{
-			get { return sEnabled; }
-			set { sEnabled = value; }
+			get {
+				return sEnabled;
+			}
+			set {
+				sEnabled = value;
+			}
 		}
 
 		public XMLUsers XMLUsers
 		{
-			get { return vUsers; }
+			get {
+				return vUsers;
+			}
 		}
 
 		public XMLRoles XMLRoles
 		{
-			get { return vRoles; }
-			set { vRoles = value; }
+			get {
+				return vRoles;
+			}
+			set {
+				vRoles = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -107,5 +140,7 @@ namespace Scenario.WorkflowEngine.DataModel.Common
 			node.AddNode(vRoles.GetXMLNode());
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -14,11 +14,22 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 	/// </summary>
 	public class XMLApplication : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Application";
 		private const string NAME_ATTRIBUTE = "Name";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sName;
 		private XMLApplicationFunctions	vFunctions;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLApplication()
 		{
@@ -30,15 +41,27 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Name
 		{
-			get { return sName; }
+			get {
+				return sName;
+			}
 		}
 
 		public XMLApplicationFunctions XMLApplicationFunctions
 		{
-			get { return vFunctions; }
+			get {
+				return vFunctions;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -79,5 +102,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 			node.AddNode(vFunctions.GetXMLNode());
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -16,13 +16,24 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 	/// </summary>
 	public class XMLApplicationFunctionResult : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Result";
 		private const string CODE_ATTRIBUTE = "Code";
 		private const string MESSAGE_NODE = "Message";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private int	iCode;
 		private string	sMessage;
 		private XMLFormalParameters	vParameters;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLApplicationFunctionResult()
 		{
@@ -34,22 +45,40 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public int Code
 		{
-			get { return iCode; }
-			set { iCode = value; }
+			get {
+				return iCode;
+			}
+			set {
+				iCode = value;
+			}
 		}
 
 		public string Message
 		{
-			get { return sMessage; }
-			set { sMessage = value; }
+			get {
+				return sMessage;
+			}
+			set {
+				sMessage = value;
+			}
 		}
 
 		public XMLFormalParameters XMLFormalParameters
 		{
-			get { return vParameters; }
+			get {
+				return vParameters;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -95,5 +124,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 			node.AddNode(vParameters.GetXMLNode());
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -15,7 +15,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 	/// </summary>
 	public class XMLApplications : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Applications";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLApplications()
 		{
@@ -26,6 +33,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -65,5 +76,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData
 			}
 			throw new ApplicationNotFound(sName);
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -14,7 +14,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowDataTypes
 	/// </summary>
 	public class XMLEnumerationValues : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "EnumerationValues";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLEnumerationValues()
 		{
@@ -25,6 +32,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowDataTypes
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -54,5 +65,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowDataTypes
 				nodeList.AddNode(this[i].GetXMLNode());
 			return nodeList;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

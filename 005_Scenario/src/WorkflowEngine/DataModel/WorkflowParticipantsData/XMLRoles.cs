@@ -14,7 +14,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 	/// </summary>
 	public class XMLRoles : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Roles";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLRoles()
 		{
@@ -25,6 +32,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -54,5 +65,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 				nodeList.AddNode(this[i].GetXMLNode());
 			return nodeList;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

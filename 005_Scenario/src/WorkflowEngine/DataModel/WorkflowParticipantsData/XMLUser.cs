@@ -12,10 +12,21 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 	/// </summary>
 	public class XMLUser : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "User";
 		private const string KEY_ATTRIBUTE = "Key";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sKey;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLUser()
 		{
@@ -27,10 +38,20 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Key
 		{
-			get { return sKey; }
+			get {
+				return sKey;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -59,5 +80,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 			node.AddAttribute(new XMLAttribute(KEY_ATTRIBUTE, sKey));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -15,7 +15,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 	/// </summary>
 	public class XMLUsers : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Users";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLUsers()
 		{
@@ -26,6 +33,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -65,5 +76,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowParticipantsData
 			}
 			throw new UserNotFound(sUser);
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

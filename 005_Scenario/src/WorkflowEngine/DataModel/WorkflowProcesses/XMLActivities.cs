@@ -15,7 +15,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLActivities : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Activities";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLActivities()
 		{
@@ -26,6 +33,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -65,5 +76,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			}
 			throw new ActivityNotFound(sName);
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

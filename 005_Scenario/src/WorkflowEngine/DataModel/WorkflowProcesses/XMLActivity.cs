@@ -21,6 +21,9 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLActivity : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Activity";
 		private const string PROCESSID_ATTRIBUTE = "ProcessId";
 		private const string NAME_ATTRIBUTE = "Name";
@@ -28,9 +31,12 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 		private const string CATCHTYPE_ATTRIBUTE = "CatchType";
 		private const string REFERENCEACTIVITY_ATTRIBUTE = "ReferenceActivity";
 		private const string DESCRIPTION_NODE = "Description";
-
 		private const string START_NAME = "Start";
 		private const string END_NAME = "End";
+
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
 
 		private string	sProcessId;
 		private string	sName;
@@ -43,6 +49,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 		private XMLGrants	vGrants;
 		private XMLLog	vLog;
 
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
+
 		public XMLActivity()
 		{
 			Init();
@@ -53,63 +63,107 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string ProcessId
 		{
-			get { return sProcessId; }
-			set { sProcessId = value; }
+			get {
+				return sProcessId;
+			}
+			set {
+				sProcessId = value;
+			}
 		}
 
 		public string Name
 		{
-			get { return sName; }
-			set { sName = value; }
+			get {
+				return sName;
+			}
+			set {
+				sName = value;
+			}
 		}
 
 		public string Type
 		{
-			get { return sType; }
-			set { sType = value; }
+			get {
+				return sType;
+			}
+			set {
+				sType = value;
+			}
 		}
 
 		public string CatchType
 		{
-			get { return sCatchType; }
-			set { sCatchType = value; }
+			get {
+				return sCatchType;
+			}
+			set {
+				sCatchType = value;
+			}
 		}
 
 		public string ReferenceActivity
 		{
-			get { return sReferenceActivity; }
-			set { sReferenceActivity = value; }
+			get {
+				return sReferenceActivity;
+			}
+			set {
+				sReferenceActivity = value;
+			}
 		}
 
 		public string Description
 		{
-			get { return sDescription; }
-			set { sDescription = value; }
+			get {
+				return sDescription;
+			}
+			set {
+				sDescription = value;
+			}
 		}
 
 		public XMLBehaviour XMLBehaviour
 		{
-			get { return vBehaviour; }
+			get {
+				return vBehaviour;
+			}
 		}
 
 		public XMLAttributes XMLAttributes
 		{
-			get { return vAttributes; }
-			set { vAttributes = value; }
+			get {
+				return vAttributes;
+			}
+			set {
+				vAttributes = value;
+			}
 		}
 
 		public XMLGrants XMLGrants
 		{
-			get { return vGrants; }
-			set { vGrants = value; }
+			get {
+				return vGrants;
+			}
+			set {
+				vGrants = value;
+			}
 		}
 
 		public XMLLog XMLLog
 		{
-			get { return vLog; }
+			get {
+				return vLog;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -243,5 +297,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			}
 			return vEmbedded;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -16,11 +16,22 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLBehaviour : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Behaviour";
+
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
 
 		private XMLBehaviourStart	vStart;
 		private XMLBehaviourExecution	vExecution;
 		private XMLBehaviourFinish	vFinish;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLBehaviour()
 		{
@@ -32,20 +43,34 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public XMLBehaviourStart XMLBehaviourStart
 		{
-			get { return vStart; }
+			get {
+				return vStart;
+			}
 		}
 
 		public XMLBehaviourExecution XMLBehaviourExecution
 		{
-			get { return vExecution; }
+			get {
+				return vExecution;
+			}
 		}
 
 		public XMLBehaviourFinish XMLBehaviourFinish
 		{
-			get { return vFinish; }
+			get {
+				return vFinish;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -84,5 +109,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			node.AddNode(vFinish.GetXMLNode());
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

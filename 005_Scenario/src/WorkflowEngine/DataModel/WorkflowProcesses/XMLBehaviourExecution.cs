@@ -15,15 +15,26 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLBehaviourExecution : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Execution";
 		private const string MODE_ATTRIBUTE = "Mode";
 		private const string TYPE_ATTRIBUTE = "Type";
 		private const string REPORT_NODE = "Report";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sMode;
 		private string	sType;
 		private string	sReport;
 		private XMLScript	vScript;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLBehaviourExecution()
 		{
@@ -35,28 +46,50 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Mode
 		{
-			get { return sMode; }
-			set { sMode = value; }
+			get {
+				return sMode;
+			}
+			set {
+				sMode = value;
+			}
 		}
 
 		public string Type
 		{
-			get { return sType; }
-			set { sType = value; }
+			get {
+				return sType;
+			}
+			set {
+				sType = value;
+			}
 		}
 
 		public string Report
 		{
-			get { return sReport; }
-			set { sReport = value; }
+			get {
+				return sReport;
+			}
+			set {
+				sReport = value;
+			}
 		}
 
 		public XMLScript XMLScript
 		{
-			get { return vScript; }
+			get {
+				return vScript;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -107,5 +140,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			node.AddNode(vScript.GetXMLNode());
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

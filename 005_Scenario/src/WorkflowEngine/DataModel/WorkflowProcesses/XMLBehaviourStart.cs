@@ -14,14 +14,25 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLBehaviourStart : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Start";
 		private const string MODE_ATTRIBUTE = "Mode";
 		private const string ONLYONE_ATTRIBUTE = "OnlyOne";
 		private const string REPORT_NODE = "Report";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sMode;
 		private string	sOnlyOne;
 		private string	sReport;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLBehaviourStart()
 		{
@@ -33,23 +44,43 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Mode
 		{
-			get { return sMode; }
-			set { sMode = value; }
+			get {
+				return sMode;
+			}
+			set {
+				sMode = value;
+			}
 		}
 
 		public string OnlyOne
 		{
-			get { return sOnlyOne; }
-			set { sOnlyOne = value; }
+			get {
+				return sOnlyOne;
+			}
+			set {
+				sOnlyOne = value;
+			}
 		}
 
 		public string Report
 		{
-			get { return sReport; }
-			set { sReport = value; }
+			get {
+				return sReport;
+			}
+			set {
+				sReport = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -95,5 +126,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			node.AddNode(new XMLNode(REPORT_NODE, sReport));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

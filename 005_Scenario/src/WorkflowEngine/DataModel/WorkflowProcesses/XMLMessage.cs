@@ -13,12 +13,23 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLMessage : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Message";
 		private const string FROM_ATTRIBUTE = "From";
 		private const string TO_ATTRIBUTE = "To";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sFrom;
 		private string	sTo;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLMessage()
 		{
@@ -30,17 +41,33 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string From
 		{
-			get { return sFrom; }
-			set { sFrom = value; }
+			get {
+				return sFrom;
+			}
+			set {
+				sFrom = value;
+			}
 		}
 
 		public string To
 		{
-			get { return sTo; }
-			set { sTo = value; }
+			get {
+				return sTo;
+			}
+			set {
+				sTo = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -74,5 +101,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			node.AddAttribute(new XMLAttribute(TO_ATTRIBUTE, sTo));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -14,7 +14,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLMessages : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Messages";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLMessages()
 		{
@@ -25,6 +32,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -54,5 +65,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 				nodeList.AddNode(this[i].GetXMLNode());
 			return nodeList;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

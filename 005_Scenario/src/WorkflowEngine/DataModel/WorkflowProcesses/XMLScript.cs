@@ -13,13 +13,24 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLScript : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Script";
 		private const string TYPE_ATTRIBUTE = "Type";
 		private const string DATATYPE_ATTRIBUTE = "DataType";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sType;
 		private string	sDataType;
 		private string	sValue;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLScript()
 		{
@@ -31,23 +42,43 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Type
 		{
-			get { return sType; }
-			set { sType = value; }
+			get {
+				return sType;
+			}
+			set {
+				sType = value;
+			}
 		}
 
 		public string DataType
 		{
-			get { return sDataType; }
-			set { sDataType = value; }
+			get {
+				return sDataType;
+			}
+			set {
+				sDataType = value;
+			}
 		}
 
 		public string Value
 		{
-			get { return sValue; }
-			set { sValue = value; }
+			get {
+				return sValue;
+			}
+			set {
+				sValue = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -83,5 +114,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			node.AddAttribute(new XMLAttribute(DATATYPE_ATTRIBUTE, sDataType));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -13,11 +13,22 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLStatus : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Status";
 		private const string DATE_ATTRIBUTE = "Date";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sDate;
 		private string	sStatus;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLStatus()
 		{
@@ -29,17 +40,33 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Date
 		{
-			get { return sDate; }
-			set { sDate = value; }
+			get {
+				return sDate;
+			}
+			set {
+				sDate = value;
+			}
 		}
 
 		public string Status
 		{
-			get { return sStatus; }
-			set { sStatus = value; }
+			get {
+				return sStatus;
+			}
+			set {
+				sStatus = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -70,5 +97,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			node.AddAttribute(new XMLAttribute(DATE_ATTRIBUTE, sDate));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -14,14 +14,25 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLTransition : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Transition";
 		private const string FROM_ATTRIBUTE = "From";
 		private const string TO_ATTRIBUTE = "To";
 		private const string VALUE_ATTRIBUTE = "Value";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sFrom;
 		private string	sTo;
 		private string	sValue;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLTransition()
 		{
@@ -33,23 +44,43 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string From
 		{
-			get { return sFrom; }
-			set { sFrom = value; }
+			get {
+				return sFrom;
+			}
+			set {
+				sFrom = value;
+			}
 		}
 
 		public string To
 		{
-			get { return sTo; }
-			set { sTo = value; }
+			get {
+				return sTo;
+			}
+			set {
+				sTo = value;
+			}
 		}
 
 		public string Value
 		{
-			get { return sValue; }
-			set { sValue = value; }
+			get {
+				return sValue;
+			}
+			set {
+				sValue = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -88,5 +119,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			node.AddAttribute(new XMLAttribute(VALUE_ATTRIBUTE, sValue));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

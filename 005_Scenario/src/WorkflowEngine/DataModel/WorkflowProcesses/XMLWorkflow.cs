@@ -21,11 +21,18 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLWorkflow : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Workflow";
 		private const string NAME_ATTRIBUTE = "Name";
 		private const string PROCESSID_ATTRIBUTE = "ProcessId";
 		private const string STATUS_ATTRIBUTE = "Status";
 		private const string DESCRIPTION_NODE = "Description";
+
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
 
 		private string	sName;
 		private string	sProcessId;
@@ -35,6 +42,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 		private XMLAttributes	vAttributes;
 		private XMLTransitions	vTransitions;
 		private XMLMessages	vMessages;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLWorkflow()
 		{
@@ -46,51 +57,87 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			Parse(node);
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Name
 		{
-			get { return sName; }
-			set { sName = value; }
+			get {
+				return sName;
+			}
+			set {
+				sName = value;
+			}
 		}
 
 		public string ProcessId
 		{
-			get { return sProcessId; }
+			get {
+				return sProcessId;
+			}
 		}
 
 		public string Status
 		{
-			get { return sStatus; }
+			get {
+				return sStatus;
+			}
 		}
 
 		public string Description
 		{
-			get { return sDescription; }
-			set { sDescription = value; }
+			get {
+				return sDescription;
+			}
+			set {
+				sDescription = value;
+			}
 		}
 
 		public XMLActivities XMLActivities
 		{
-			get { return vActivities; }
-			set { vActivities = value; }
+			get {
+				return vActivities;
+			}
+			set {
+				vActivities = value;
+			}
 		}
 
 		public XMLAttributes XMLAttributes
 		{
-			get { return vAttributes; }
-			set { vAttributes = value; }
+			get {
+				return vAttributes;
+			}
+			set {
+				vAttributes = value;
+			}
 		}
 
 		public XMLTransitions XMLTransitions
 		{
-			get { return vTransitions; }
-			set { vTransitions = value; }
+			get {
+				return vTransitions;
+			}
+			set {
+				vTransitions = value;
+			}
 		}
 
 		public XMLMessages XMLMessages
 		{
-			get { return vMessages; }
-			set { vMessages = value; }
+			get {
+				return vMessages;
+			}
+			set {
+				vMessages = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -186,5 +233,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			vActivities.Add(vActivity);
 			return vActivity;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -14,7 +14,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 	/// </summary>
 	public class XMLWorkflows : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Workflows";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLWorkflows()
 		{
@@ -25,6 +32,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -74,5 +85,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowProcesses
 			if (vWorkflow != null)
 				List.Remove(vWorkflow);
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

@@ -12,11 +12,22 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowRelevantData
 	/// </summary>
 	public class XMLAttribute : XMLObject
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Attribute";
 		private const string NAME_ATTRIBUTE = "Name";
 
+		#endregion //CONSTANT
+
+		#region ATTRIBUTS
+
 		private string	sName;
 		private string	sValue;
+
+		#endregion //ATTRIBUTS
+
+		#region CONSTRUCTORS
 
 		public XMLAttribute()
 		{
@@ -34,17 +45,33 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowRelevantData
 			sValue = _Value;
 		}
 
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC PROPERTIES
+
 		public string Name
 		{
-			get { return sName; }
-			set { sName = value; }
+			get {
+				return sName;
+			}
+			set {
+				sName = value;
+			}
 		}
 
 		public string Value
 		{
-			get { return sValue; }
-			set { sValue = value; }
+			get {
+				return sValue;
+			}
+			set {
+				sValue = value;
+			}
 		}
+
+		#endregion // PUBLIC PROPERTIES
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -75,5 +102,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowRelevantData
 			node.AddAttribute(new bOS.XML.XMLAttribute(NAME_ATTRIBUTE, sName));
 			return node;
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }

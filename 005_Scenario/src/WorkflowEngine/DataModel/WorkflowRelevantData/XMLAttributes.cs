@@ -15,7 +15,14 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowRelevantData
 	/// </summary>
 	public class XMLAttributes : XMLObjectSet
 	{
+
+		#region CONSTANT
+
 		public const string MAIN_NODE = "Attributes";
+
+		#endregion //CONSTANT
+
+		#region CONSTRUCTORS
 
 		public XMLAttributes()
 		{
@@ -26,6 +33,10 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowRelevantData
 		{
 			Parse(nodeList);
 		}
+
+		#endregion //CONSTRUCTORS
+
+		#region PUBLIC METOD
 
 		public override void Init()
 		{
@@ -65,5 +76,7 @@ namespace Scenario.WorkflowEngine.DataModel.WorkflowRelevantData
 			}
 			throw new AttributeNotFound(sName);
 		}
+
+		#endregion // PUBLIC METOD
 	}
 }
