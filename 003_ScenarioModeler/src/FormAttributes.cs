@@ -18,6 +18,10 @@ namespace Scenario.Modeler
 		private System.Windows.Forms.Button btnRemove;
 		private System.Windows.Forms.Button btnSave;
 		private System.Windows.Forms.Button btnCancel;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
 
 		private Shape m_Shape = null;
 		private XMLAttributes vAttributes;
@@ -41,7 +45,26 @@ namespace Scenario.Modeler
 			FillList(vAttributes);
 		}
 
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
 		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
 			this.listAttributes = new System.Windows.Forms.ListView();
@@ -51,36 +74,74 @@ namespace Scenario.Modeler
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
-			this.listAttributes.Location = new System.Drawing.Point(12, 12);
-			this.listAttributes.Size = new System.Drawing.Size(400, 250);
-			this.listAttributes.View = System.Windows.Forms.View.Details;
-			this.listAttributes.FullRowSelect = true;
-			this.listAttributes.MultiSelect = false;
+			// 
+			// listAttributes
+			// 
 			this.listAttributes.Columns.Add("Name", 150, HorizontalAlignment.Left);
 			this.listAttributes.Columns.Add("Value", 240, HorizontalAlignment.Left);
+			this.listAttributes.FullRowSelect = true;
+			this.listAttributes.Location = new System.Drawing.Point(12, 12);
+			this.listAttributes.MultiSelect = false;
+			this.listAttributes.Name = "listAttributes";
+			this.listAttributes.Size = new System.Drawing.Size(400, 250);
+			this.listAttributes.TabIndex = 0;
+			this.listAttributes.View = System.Windows.Forms.View.Details;
 			this.listAttributes.DoubleClick += new System.EventHandler(this.btnEdit_Click);
+			// 
+			// btnAdd
+			// 
 			this.btnAdd.Location = new System.Drawing.Point(420, 12);
+			this.btnAdd.Name = "btnAdd";
 			this.btnAdd.Size = new System.Drawing.Size(75, 30);
+			this.btnAdd.TabIndex = 1;
 			this.btnAdd.Text = "Add";
 			this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+			// 
+			// btnEdit
+			// 
 			this.btnEdit.Location = new System.Drawing.Point(420, 48);
+			this.btnEdit.Name = "btnEdit";
 			this.btnEdit.Size = new System.Drawing.Size(75, 30);
+			this.btnEdit.TabIndex = 2;
 			this.btnEdit.Text = "Edit";
 			this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
+			// 
+			// btnRemove
+			// 
 			this.btnRemove.Location = new System.Drawing.Point(420, 84);
+			this.btnRemove.Name = "btnRemove";
 			this.btnRemove.Size = new System.Drawing.Size(75, 30);
+			this.btnRemove.TabIndex = 3;
 			this.btnRemove.Text = "Remove";
 			this.btnRemove.Click += new System.EventHandler(this.btnRemove_Click);
+			// 
+			// btnSave
+			// 
 			this.btnSave.Location = new System.Drawing.Point(336, 272);
+			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(75, 30);
+			this.btnSave.TabIndex = 4;
 			this.btnSave.Text = "Save";
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+			// 
+			// btnCancel
+			// 
 			this.btnCancel.Location = new System.Drawing.Point(420, 272);
+			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(75, 30);
+			this.btnCancel.TabIndex = 5;
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			// 
+			// FormAttributes
+			// 
 			this.ClientSize = new System.Drawing.Size(507, 314);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.listAttributes, this.btnAdd, this.btnEdit, this.btnRemove, this.btnSave, this.btnCancel });
+			this.Controls.Add(this.listAttributes);
+			this.Controls.Add(this.btnAdd);
+			this.Controls.Add(this.btnEdit);
+			this.Controls.Add(this.btnRemove);
+			this.Controls.Add(this.btnSave);
+			this.Controls.Add(this.btnCancel);
 			this.Name = "FormAttributes";
 			this.Text = "Attributes";
 			this.ResumeLayout(false);

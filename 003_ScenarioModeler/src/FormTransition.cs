@@ -17,6 +17,10 @@ namespace Scenario.Modeler
 		private System.Windows.Forms.TextBox txtValue;
 		private System.Windows.Forms.Button btnSave;
 		private System.Windows.Forms.Button btnCancel;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
 
 		private Shape m_Shape;
 		private XMLTransition xmlTransition = new XMLTransition();
@@ -43,7 +47,26 @@ namespace Scenario.Modeler
 			txtValue.Text = xmlTransition.Value;
 		}
 
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
 		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
 			this.lblFrom = new System.Windows.Forms.Label();
@@ -53,25 +76,63 @@ namespace Scenario.Modeler
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
+			// 
+			// lblFrom
+			// 
 			this.lblFrom.Location = new System.Drawing.Point(12, 12);
+			this.lblFrom.Name = "lblFrom";
 			this.lblFrom.Size = new System.Drawing.Size(360, 20);
+			this.lblFrom.TabIndex = 0;
+			// 
+			// lblTo
+			// 
 			this.lblTo.Location = new System.Drawing.Point(12, 38);
+			this.lblTo.Name = "lblTo";
 			this.lblTo.Size = new System.Drawing.Size(360, 20);
+			this.lblTo.TabIndex = 1;
+			// 
+			// label1
+			// 
 			this.label1.Location = new System.Drawing.Point(12, 67);
+			this.label1.Name = "label1";
 			this.label1.Size = new System.Drawing.Size(60, 20);
+			this.label1.TabIndex = 2;
 			this.label1.Text = "Value";
+			// 
+			// txtValue
+			// 
 			this.txtValue.Location = new System.Drawing.Point(80, 64);
+			this.txtValue.Name = "txtValue";
 			this.txtValue.Size = new System.Drawing.Size(292, 22);
+			this.txtValue.TabIndex = 3;
+			// 
+			// btnSave
+			// 
 			this.btnSave.Location = new System.Drawing.Point(216, 100);
+			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(75, 30);
+			this.btnSave.TabIndex = 4;
 			this.btnSave.Text = "Save";
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+			// 
+			// btnCancel
+			// 
 			this.btnCancel.Location = new System.Drawing.Point(297, 100);
+			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(75, 30);
+			this.btnCancel.TabIndex = 5;
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			// 
+			// FormTransition
+			// 
 			this.ClientSize = new System.Drawing.Size(384, 142);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblFrom, this.lblTo, this.label1, this.txtValue, this.btnSave, this.btnCancel });
+			this.Controls.Add(this.lblFrom);
+			this.Controls.Add(this.lblTo);
+			this.Controls.Add(this.label1);
+			this.Controls.Add(this.txtValue);
+			this.Controls.Add(this.btnSave);
+			this.Controls.Add(this.btnCancel);
 			this.Name = "FormTransition";
 			this.Text = "Transition";
 			this.ResumeLayout(false);

@@ -14,6 +14,10 @@ namespace Scenario.Modeler
 		private System.Windows.Forms.Label lblError;
 		private System.Windows.Forms.Button btnSave;
 		private System.Windows.Forms.Button btnCancel;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
 
 		private bool bOK = false;
 
@@ -33,7 +37,26 @@ namespace Scenario.Modeler
 			get { return bOK; }
 		}
 
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
 		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
 			this.txtXML = new System.Windows.Forms.TextBox();
@@ -41,22 +64,48 @@ namespace Scenario.Modeler
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
+			// 
+			// txtXML
+			// 
 			this.txtXML.Location = new System.Drawing.Point(12, 12);
 			this.txtXML.Multiline = true;
+			this.txtXML.Name = "txtXML";
 			this.txtXML.ScrollBars = System.Windows.Forms.ScrollBars.Both;
 			this.txtXML.Size = new System.Drawing.Size(600, 400);
+			this.txtXML.TabIndex = 0;
+			// 
+			// lblError
+			// 
 			this.lblError.Location = new System.Drawing.Point(12, 420);
+			this.lblError.Name = "lblError";
 			this.lblError.Size = new System.Drawing.Size(430, 40);
+			this.lblError.TabIndex = 1;
+			// 
+			// btnSave
+			// 
 			this.btnSave.Location = new System.Drawing.Point(456, 420);
+			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(75, 30);
+			this.btnSave.TabIndex = 2;
 			this.btnSave.Text = "Save";
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+			// 
+			// btnCancel
+			// 
 			this.btnCancel.Location = new System.Drawing.Point(537, 420);
+			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(75, 30);
+			this.btnCancel.TabIndex = 3;
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			// 
+			// FormXML
+			// 
 			this.ClientSize = new System.Drawing.Size(624, 466);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.txtXML, this.lblError, this.btnSave, this.btnCancel });
+			this.Controls.Add(this.txtXML);
+			this.Controls.Add(this.lblError);
+			this.Controls.Add(this.btnSave);
+			this.Controls.Add(this.btnCancel);
 			this.Name = "FormXML";
 			this.Text = "XML";
 			this.ResumeLayout(false);
