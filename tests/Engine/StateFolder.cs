@@ -7,8 +7,8 @@ namespace Scenario.Tests.Engine
 	using Engine = Scenario.WorkflowEngine.Engine;
 
 	/// <summary>
-	/// The engine tests run on a fresh state folder (SCENARIO_WAPI_HOME) holding the shipped data files and two
-	/// templates: Order (Start, Approve, Rework, End; Approve goes to End on YES and to Rework on NO) and Quick (Start, End).
+	/// The engine tests run on a fresh state folder (SCENARIO_WAPI_HOME) holding the shipped data files and the
+	/// template Order (Start, Approve, Rework, End; Approve goes to End on YES and to Rework on NO).
 	/// </summary>
 	[SetUpFixture]
 	public class StateFolder

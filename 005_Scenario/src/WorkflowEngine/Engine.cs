@@ -52,8 +52,8 @@ namespace Scenario.WorkflowEngine
 		}
 
 		/// <summary>
-		/// An empty configuration file means the engine's default one. The scheduler is not part
-		/// of this build, so bStartScheduler starts nothing.
+		/// Starts the engine's session; an empty configuration file means the engine's default one.
+		/// bStartScheduler is not used.
 		/// </summary>
 		public void StartUp(string configurationFile, bool bStartScheduler)
 		{
