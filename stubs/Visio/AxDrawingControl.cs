@@ -139,11 +139,11 @@ namespace AxMicrosoft.Office.Interop.VisOcx
 			Redraw();
 		}
 
-		internal Window AddWindow(Windows into, Control body, VisWinTypes type, int id = 0)
+		internal Window AddWindow(Windows into, Control body, VisWinTypes type)
 		{
 			Controls.Add(body);
 			canvas.BringToFront();
-			Window w = new Window(app, body, type, id != 0 ? id : nextWindowID++);
+			Window w = new Window(app, body, type, nextWindowID++);
 			into.list.Add(w);
 			return w;
 		}

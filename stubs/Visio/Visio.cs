@@ -63,7 +63,6 @@ namespace Microsoft.Office.Interop.Visio
 	public class Documents : IVDocuments
 	{
 		internal List<Document> list = new List<Document>();
-		public short Count => (short)list.Count;
 		public Document this[object NameOrIndex] => Items.Get(list, NameOrIndex, d => d.Name);
 		public IEnumerator GetEnumerator() => list.GetEnumerator();
 	}
@@ -381,8 +380,8 @@ namespace Microsoft.Office.Interop.Visio
 		List<Connect> list = new List<Connect>();
 		internal Connects(Shape s)
 		{
-			if (s.BeginTo != null) list.Add(new Connect { FromSheet = s, FromPart = (short)VisFromParts.visBegin, ToSheet = s.BeginTo });
-			if (s.EndTo != null) list.Add(new Connect { FromSheet = s, FromPart = (short)VisFromParts.visEnd, ToSheet = s.EndTo });
+			if (s.BeginTo != null) list.Add(new Connect { FromPart = (short)VisFromParts.visBegin, ToSheet = s.BeginTo });
+			if (s.EndTo != null) list.Add(new Connect { FromPart = (short)VisFromParts.visEnd, ToSheet = s.EndTo });
 		}
 		public short Count => (short)list.Count;
 		public IEnumerator GetEnumerator() => list.GetEnumerator();
@@ -390,7 +389,6 @@ namespace Microsoft.Office.Interop.Visio
 
 	public class Connect
 	{
-		public Shape FromSheet { get; internal set; }
 		public short FromPart { get; internal set; }
 		public Shape ToSheet { get; internal set; }
 	}
@@ -399,8 +397,6 @@ namespace Microsoft.Office.Interop.Visio
 	{
 		internal Page page;
 		internal List<Layer> list = new List<Layer>();
-		public short Count => (short)list.Count;
-		public Layer this[object NameUOrIndex] => Items.Get(list, NameUOrIndex, l => l.Name);
 		public IEnumerator GetEnumerator() => list.GetEnumerator();
 
 		public Layer Add(string LayerName)
@@ -416,7 +412,6 @@ namespace Microsoft.Office.Interop.Visio
 		internal Page page;
 		internal List<Shape> members = new List<Shape>();
 		public string Name { get; set; }
-		public Shapes Shapes => new Shapes { list = members };
 
 		public void Add(Shape SheetObject, short fPresMems)
 		{
@@ -455,7 +450,6 @@ namespace Microsoft.Office.Interop.Visio
 	public class Masters : IVMasters
 	{
 		internal List<Master> list = new List<Master>();
-		public short Count => (short)list.Count;
 		public Master get_ItemFromID(int nID) => list.First(m => m.ID == nID);
 		public IEnumerator GetEnumerator() => list.GetEnumerator();
 	}

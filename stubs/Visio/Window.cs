@@ -36,8 +36,6 @@ namespace Microsoft.Office.Interop.Visio
 
 		public void DockedStencils(out Array NameArray) { NameArray = Application.Control.Document.Stencils.ToArray(); }
 
-		public void Select(Shape SheetObject, short SelectAction) { Application.Control.Selected = SheetObject; Application.Control.Redraw(); }
-
 		// Pixels, relative to the drawing control's client area.
 		public void GetWindowRect(out int pnLeft, out int pnTop, out int pnWidth, out int pnHeight)
 		{
@@ -68,16 +66,6 @@ namespace Microsoft.Office.Interop.Visio
 		{
 			GroupBox body = new GroupBox { Text = Convert.ToString(bstrCaption), Dock = DockStyle.Right, Width = nWidth == null ? 200 : Convert.ToInt32(nWidth) };
 			return owner.Application.Control.AddWindow(this, body, nType == null ? VisWinTypes.visAnchorBarAddon : (VisWinTypes)Convert.ToInt32(nType));
-		}
-
-		// A built-in anchored window by its visWinID* value, made hidden on first use.
-		public Window ItemFromID(int nID)
-		{
-			Window w = list.FirstOrDefault(o => o.ID == nID);
-			if (w != null) return w;
-			w = owner.Application.Control.AddWindow(this, new GroupBox { Text = ((VisWinTypes)nID).ToString(), Dock = DockStyle.Right }, VisWinTypes.visAnchorBarBuiltIn, nID);
-			w.Visible = false;
-			return w;
 		}
 	}
 }

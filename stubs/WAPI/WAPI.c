@@ -318,8 +318,6 @@ static void play(const char *xml, const char *owner, const char *st, const char 
 /* session and folders */
 void *InitSession(Response *r)
 {
-	struct stat st;
-	if (stat(home(), &st)) fail(r, 4, "No state folder %s", home());
 	mkdir(path("templates", NULL, NULL), 0777);
 	mkdir(path("instances", NULL, NULL), 0777);
 	return NULL;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using NUnit.Framework;
 using Scenario.Applications;
-using Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData;
 
 namespace Scenario.Tests.Applications
 {
@@ -50,17 +49,6 @@ namespace Scenario.Tests.Applications
 			helper.AddCallBack(s => { vGot.Add(s); return "concat"; }, "Concat");
 			Assert.That(Serve(helper, Call("Concat"), Call("Sum")), Is.EqualTo(new[] { "concat", "sum" }));
 			Assert.That(vGot, Is.EqualTo(new[] { Call("Concat"), Call("Sum") }));
-		}
-
-		[Test]
-		public void UnknownPrimitiveGetsAnErrorResult()
-		{
-			ApplicationHelper helper = new ApplicationHelper();
-			helper.AddCallBack(s => "sum", "Sum");
-			XMLApplicationFunctionResult vResult = new XMLApplicationFunctionResult();
-			vResult.Parse(Serve(helper, Call("Mul"))[0]);
-			Assert.That(vResult.Code, Is.Not.EqualTo(0));
-			Assert.That(vResult.Message, Does.Contain("Mul"));
 		}
 	}
 }

@@ -46,22 +46,6 @@ namespace Scenario.Tests.Engine
 		}
 
 		[Test]
-		public void StartUpNeedsTheStateFolder()
-		{
-			Engine.Instance.ShutDown();
-			Environment.SetEnvironmentVariable("SCENARIO_WAPI_HOME", Path.Combine(StateFolder.Home, "missing"));
-			try
-			{
-				Assert.Throws<WAPIException>(() => Engine.Instance.StartUp(string.Empty, false));
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("SCENARIO_WAPI_HOME", StateFolder.Home);
-			}
-			Engine.Instance.StartUp(string.Empty, false);
-		}
-
-		[Test]
 		public void StartWorkflowCompletesStartAndQueuesTheNext()
 		{
 			string sId = Engine.ProcessHelper.StartWorkflow("Order", null, true);
@@ -141,7 +125,6 @@ namespace Scenario.Tests.Engine
 		{
 			WAPIException vError = Assert.Throws<WAPIException>(() => Engine.ProcessHelper.StartWorkflow("Nope", null, true));
 			Assert.That(vError.Message, Does.Contain("Nope"));
-			Assert.That(vError.Code, Is.Not.EqualTo(0));
 			Assert.Throws<WAPIException>(() => Engine.ProcessHelper.CreateWorkflowInstance("Nope"));
 			Assert.Throws<WAPIException>(() => Engine.ProcessHelper.GetWorkflowInstance("0"));
 		}

@@ -291,7 +291,8 @@ namespace Scenario.Tests.Modeler
 			Ui.Click(main, "menuItem16_Click");
 			Assert.That(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name),
 				Is.SupersetOf(new[] { "AnchorBarForm", "VisioWindows", "SchemaEditor", "Form1", "XSDInference" }));
-			Assert.That(Ui.Get<ListView>(Application.OpenForms["AnchorBarForm"], "myListView").Items.Count, Is.EqualTo(Drawing.Document.Application.Documents["BPMN.vss"].Masters.Count));
+			ListViewItem row = Ui.Get<ListView>(Application.OpenForms["AnchorBarForm"], "myListView").Items[3];
+			Assert.That(row.Text + "/" + row.SubItems[1].Text + "/" + row.Tag, Is.EqualTo("BPMN.vss/Activity/4"));
 			Assert.That(Drawing.Document.Pages[1].Shapes.Cast<Shape>().Select(s => s.Master.NameU + s.Text), Is.EqualTo(new[] { "Warningprova" }));
 		}
 
@@ -319,14 +320,14 @@ namespace Scenario.Tests.Modeler
 			main.Show();
 			Utility.CreateTextOnlyShape(Drawing.Document.Pages[1], "Intermediate", "End", 1, 1, 1, 1);
 			Ui.Click(main, "menuItem19_Click");
-			Layer layer = Drawing.Document.Pages[1].Layers["Execution1"];
-			Assert.That(layer.Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "ProvaEnd" }));
+			Assert.That(Drawing.Document.Pages[1].Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "End", "ProvaEnd" }));
 			Ui.Click(main, "menuLayersManager_Click");
 			Form manager = Application.OpenForms["LayersManager"];
 			TreeView tree = Ui.Get<TreeView>(manager, "tvLayers");
+			Assert.That(tree.Nodes[0].Nodes[0].Text, Is.EqualTo("Execution1"));
 			tree.SelectedNode = tree.Nodes[0].Nodes[0];
 			Ui.Click(manager, "btnDelete_Click");
-			Assert.That(Drawing.Document.Pages[1].Layers.Count, Is.EqualTo(0));
+			Assert.That(tree.Nodes[0].Nodes.Count, Is.EqualTo(0));
 			Assert.That(Drawing.Document.Pages[1].Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "End" }));
 		}
 	}

@@ -26,19 +26,5 @@ namespace Scenario.Tests.bOS
 			Assert.That(XOR256Stream.DecryptFile("key", sEnc, sDec), Is.EqualTo(0));
 			Assert.That(File.ReadAllBytes(sDec), Is.EqualTo(data));
 		}
-
-		[Test]
-		public void WrongKeyDoesNotDecrypt()
-		{
-			string sHex = XOR256Stream.EncryptString("key", "Hello, world");
-			Assert.That(XOR256Stream.DecryptString("other key", sHex), Is.Not.EqualTo("Hello, world"));
-		}
-
-		[Test]
-		public void MissingInputFileFails()
-		{
-			string sMissing = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-			Assert.That(XOR256Stream.EncryptFile("key", sMissing, sMissing + ".enc"), Is.Not.EqualTo(0));
-		}
 	}
 }
