@@ -40,6 +40,24 @@ namespace Scenario.Tests.Modeler
 		}
 
 		[Test]
+		public void FormXMLRefusesMalformedXMLAndTakesWellFormedXML()
+		{
+			FormActivity form = Open("Activity", out Shape shape);
+			string sRefused = null;
+			Ui.WhenShown("FormXML", f =>
+			{
+				Ui.Get<TextBox>(f, "txtXML").Text = "<Activity Name=\"Pay\"";
+				Ui.Click(f, "btnSave_Click");
+				sRefused = Ui.Get<Label>(f, "lblError").Text;
+				Ui.Get<TextBox>(f, "txtXML").Text = "<Activity Name=\"Pay\" Type=\"API\"/>";
+				Ui.Click(f, "btnSave_Click");
+			});
+			Ui.Click(form, "btnName_Click");
+			Assert.That(sRefused, Is.Not.Empty);
+			Assert.That(shape.Data1 + shape.Text, Is.EqualTo("<Activity Name=\"Pay\" Type=\"API\"/>Pay"));
+		}
+
+		[Test]
 		public void GatewayThrowerRefersToItsCatcher()
 		{
 			FormActivity form = Open("Gateway", out Shape shape);

@@ -96,6 +96,29 @@ namespace Scenario.Tests.Modeler
 			((Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(dialog)).PerformClick();
 		}
 
+		// Double-clicking a shape opens its dialog as the drawing control's text edit does.
+		void DoubleClick(Shape shape)
+		{
+			Call("axDrawingControl1_BeforeShapeTextEdit", Drawing, new EVisOcx_BeforeShapeTextEditEvent(shape));
+		}
+
+		// A copy of the blank drawing, opened: Save writes there.
+		string OpenCopy()
+		{
+			string sFile = Path.Combine(sDir, "model.vsd");
+			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "blank.vsd"), sFile);
+			Call("OpenDocument", sFile);
+			return sFile;
+		}
+
+		// The texts that Check shows, one dialog a check and a workflow.
+		string[] Checked()
+		{
+			System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+			Answering("XSLTCheck", f => { shown.Add(Ui.Get<Label>(f, "lblError").Text); f.Close(); }, () => Ui.Click(main, "menuCheck_Click"));
+			return shown.ToArray();
+		}
+
 		string Model(params XElement[] pages)
 		{
 			string sFile = Path.Combine(sDir, "model.vsd");
@@ -123,9 +146,7 @@ namespace Scenario.Tests.Modeler
 		[Test]
 		public void SaveAndSaveAsKeepTheRolesAndTheWorkflows()
 		{
-			string sFile = Path.Combine(sDir, "model.vsd"), sCopy = Path.Combine(sDir, "copy.vsd");
-			File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "blank.vsd"), sFile);
-			Call("OpenDocument", sFile);
+			string sFile = OpenCopy(), sCopy = Path.Combine(sDir, "copy.vsd");
 			Ui.Get<XMLRoles>(main, "xmlRoles").Add(new XMLRole("R1", "Clerk"));
 			Ui.Click(main, "menuNewBP_Click");
 			Ui.Click(main, "menuSave_Click");
@@ -179,7 +200,7 @@ namespace Scenario.Tests.Modeler
 				Ui.Get<TextBox>(f, "txtValue").Text = "YES";
 				Ui.Click(f, "btnSave_Click");
 			});
-			Call("axDrawingControl1_BeforeShapeTextEdit", Drawing, new EVisOcx_BeforeShapeTextEditEvent(flow));
+			DoubleClick(flow);
 			Assert.That(sShown, Is.EqualTo("From: A To: B"));
 			XMLTransition transition = new XMLTransition();
 			transition.Parse(flow.Data1);
@@ -206,10 +227,134 @@ namespace Scenario.Tests.Modeler
 			Directory.CreateDirectory(sChecks);
 			foreach (string sFile in Directory.GetFiles(Path.Combine(TestContext.CurrentContext.TestDirectory, "wapi", "bin", "Checks")))
 				File.Copy(sFile, Path.Combine(sChecks, Path.GetFileName(sFile)), true);
+			Assert.That(Checked(), Is.EqualTo(new[] { "Workflow Page-1: no Start activity." }));
+		}
+
+		[Test]
+		public void ManageCheckAddsACheckThatCheckRunsAndRemovesIt()
+		{
+			Directory.CreateDirectory(Path.Combine(EngineFolder.Home, "bin", "Checks"));
+			File.WriteAllText(Path.Combine(EngineFolder.Home, "bin", "Checks", "checkslist.xml"), "<Checks/>");
+			string sFile = Path.Combine(sDir, "Count.xslt");
+			File.WriteAllText(sFile, "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:output method=\"text\"/>"
+				+ "<xsl:template match=\"/\">Activities: <xsl:value-of select=\"count(//Activity)\"/></xsl:template></xsl:stylesheet>");
+			Ui.WhenShown("XSLTFilesManager", f =>
+			{
+				Ui.WhenShown("DialogForm", d => Choose(d, sFile));
+				Ui.Click(f, "btnAdd_Click");
+				f.Close();
+			});
+			Ui.Click(main, "menuManageCheck_Click");
+			Assert.That(Checked(), Is.EqualTo(new[] { "Activities: 0" }));
+
+			Ui.WhenShown("XSLTFilesManager", f =>
+			{
+				Ui.Get<ListBox>(f, "lstChecks").SelectedIndex = 0;
+				Ui.Click(f, "btnRemove_Click");
+				f.Close();
+			});
+			Ui.Click(main, "menuManageCheck_Click");
+			Assert.That(Checked(), Is.Empty);
+		}
+
+		[Test]
+		public void PartecipantsKeepsARoleAndItsUserThroughSaveAndReopen()
+		{
+			string sFile = OpenCopy();
+			Ui.WhenShown("Participants", f =>
+			{
+				Ui.Get<TextBox>(f, "txtKey").Text = "R1";
+				Ui.Get<TextBox>(f, "txtName").Text = "Clerk";
+				CheckedListBox users = Ui.Get<CheckedListBox>(f, "clbUsers");
+				users.SetItemChecked(users.Items.IndexOf("alice"), true);
+				Ui.Click(f, "btnAdd_Click");
+				Ui.Click(f, "btnSave_Click");
+			});
+			Ui.Click(main, "menuPartecipants_Click");
+			Ui.Click(main, "menuSave_Click");
+			Call("OpenDocument", sFile);
+			string[] row = null;
+			Ui.WhenShown("Participants", f =>
+			{
+				row = Ui.Get<ListView>(f, "listRoles").Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+				f.Close();
+			});
+			Ui.Click(main, "menuPartecipants_Click");
+			Assert.That(row, Is.EqualTo(new[] { "R1", "Clerk", "", "alice" }));
+		}
+
+		[Test]
+		public void SaveAsWebPageWritesThePagesAndTheirShapesTexts()
+		{
+			string sFile = Path.Combine(Path.GetTempPath(), "prova");
+			File.Delete(sFile);
+			Utility.CreateTextOnlyShape(Drawing.Document.Pages[1], "Start", "Go", 1, 1, 1, 1);
+			Ui.Click(main, "menuNewBP_Click");
+			Ui.Click(main, "menuSaveasWebPage_Click");
+			Assert.That(File.ReadAllText(sFile), Does.Contain("<h2>Page-1</h2>").And.Contain("<li>Go</li>").And.Contain("<h2>Page-2</h2>"));
+		}
+
+		[Test]
+		public void PrintPreviewShowsAnImageAPage()
+		{
+			Ui.Click(main, "menuNewBP_Click");
+			int iImages = 0;
+			Ui.WhenShown("PrintPreview", f => { iImages = Ui.Get<FlowLayoutPanel>(f, "pnlPages").Controls.OfType<PictureBox>().Count(p => p.Image != null); f.Close(); });
+			Ui.Click(main, "mnuPrintPreview_Click");
+			Assert.That(iImages, Is.EqualTo(2));
+		}
+
+		[Test]
+		public void RotateCanvasTurnsTheDrawingToLandscapeAndBack()
+		{
+			Ui.Click(main, "mnuRotateCanvas_Click");
+			Assert.That(Drawing.Document.PrintLandscape, Is.True);
+			Ui.Click(main, "mnuRotateCanvas_Click");
+			Assert.That(Drawing.Document.PrintLandscape, Is.False);
+		}
+
+		[Test]
+		public void DoubleClickOnAMessageFlowSavesItsEnds()
+		{
+			Call("OpenDocument", Model(new XElement("Page", new XAttribute("Name", "Page-1"), Shape(1, "Message Flow", "<Message From=\"Approve\" To=\"\"/>"))));
+			Shape flow = Drawing.Document.Pages[1].Shapes[1];
 			string sShown = null;
-			Ui.WhenShown("XSLTCheck", f => { sShown = Ui.Get<Label>(f, "lblError").Text; f.Close(); });
-			Ui.Click(main, "menuCheck_Click");
-			Assert.That(sShown, Is.EqualTo("Workflow Page-1: no Start activity."));
+			Ui.WhenShown("MessageFlow", f =>
+			{
+				sShown = Ui.Get<TextBox>(f, "txtFrom").Text;
+				Ui.Get<TextBox>(f, "txtTo").Text = "Customer";
+				Ui.Click(f, "btnSave_Click");
+			});
+			DoubleClick(flow);
+			Assert.That(sShown, Is.EqualTo("Approve"));
+			XMLMessage message = new XMLMessage();
+			message.Parse(flow.Data1);
+			Assert.That(message.From + ">" + message.To, Is.EqualTo("Approve>Customer"));
+		}
+
+		[Test]
+		public void DoubleClickOnAnAttributeShapeEditsItsList()
+		{
+			Call("OpenDocument", Model(new XElement("Page", new XAttribute("Name", "Page-1"), Shape(1, "3D stack top", ""))));
+			Shape attributes = Drawing.Document.Pages[1].Shapes[1];
+			int iAdded = 0;
+			Ui.WhenShown("FormAttributes", f =>
+			{
+				Answering("FormAttribute", a =>
+				{
+					if (a.Tag != null)
+						return;
+					a.Tag = a;
+					Ui.Get<TextBox>(a, "txtName").Text = "Name" + ++iAdded;
+					Ui.Get<TextBox>(a, "txtValue").Text = "v" + iAdded;
+					Ui.Click(a, "btnSave_Click");
+				}, () => { Ui.Click(f, "btnAdd_Click"); Ui.Click(f, "btnAdd_Click"); });
+				Ui.Get<ListView>(f, "listAttributes").Items[0].Selected = true;
+				Ui.Click(f, "btnRemove_Click");
+				Ui.Click(f, "btnSave_Click");
+			});
+			DoubleClick(attributes);
+			Assert.That(attributes.Data1, Is.EqualTo("<Attributes><Attribute Name=\"Name2\">v2</Attribute></Attributes>"));
 		}
 
 		[Test]
