@@ -1,11 +1,14 @@
 // Stand-in for the WinForms wrapper of the Visio drawing control (AxMicrosoft.Office.Interop.VisOcx): a plain
 // Control that paints the active page, shows page tabs and docked windows, and raises the control's events.
-// Not the real control.
+// Not the real control. Its OLE object (GetOcx) answers IOleCommandTarget alone and accepts every command.
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Visio;
 
@@ -95,7 +98,7 @@ namespace AxMicrosoft.Office.Interop.VisOcx
 		public AxHost.State OcxState { get; set; }
 		public Document Document => document;
 		public Window Window { get; }
-		public object GetOcx() => app;
+		public object GetOcx() => new OleObject().GetTransparentProxy();
 		public void BeginInit() { }
 		public void EndInit() { }
 
@@ -202,6 +205,19 @@ namespace AxMicrosoft.Office.Interop.VisOcx
 		{
 			if (disposing && !IsDisposed) BeforeWindowClosed?.Invoke(this, new EVisOcx_BeforeWindowClosedEvent(Window));
 			base.Dispose(disposing);
+		}
+
+		// The control's OLE object: a cast to an interface with IOleCommandTarget's IID succeeds, and every call
+		// on it (Exec, QueryStatus) returns S_OK.
+		class OleObject : RealProxy, IRemotingTypeInfo
+		{
+			static readonly Guid IID_IOleCommandTarget = new Guid("B722BCCB-4E68-101B-A2BC-00AA00404770");
+
+			public OleObject() : base(typeof(MarshalByRefObject)) { }
+
+			public string TypeName { get; set; }
+			public bool CanCastTo(Type type, object o) => type.IsInterface && type.GUID == IID_IOleCommandTarget;
+			public override IMessage Invoke(IMessage msg) => new ReturnMessage(0, null, 0, null, (IMethodCallMessage)msg);
 		}
 
 		class Canvas : Control

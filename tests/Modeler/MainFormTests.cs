@@ -460,6 +460,13 @@ namespace Scenario.Tests.Modeler
 		}
 
 		[Test]
+		public void EasterEggSendsAVisioCommandToTheControl()
+		{
+			main.Show();
+			Assert.DoesNotThrow(() => Ui.Click(main, "menuItem20_Click"));
+		}
+
+		[Test]
 		public void EasterEggShapesGoOnALayerThatTheLayersManagerDeletes()
 		{
 			main.Show();
