@@ -87,11 +87,14 @@ namespace Scenario.Tests.Modeler
 			finally { Application.Idle -= idle; }
 		}
 
-		// Writes in the file box of the open file dialog and presses its Open/Save button.
+		// Goes to the file's folder in the open file dialog, writes in its file box and presses its Open/Save button. Mono's
+		// dialog opens in the folder it last used, and its Open/Save button refuses a folder that no longer exists.
 		static void Choose(Form dialogForm, string sFile)
 		{
 			object dialog = Ui.Get<CommonDialog>(dialogForm, "owner");
 			BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
+			object view = typeof(FileDialog).GetField("mwfFileView", any).GetValue(dialog);
+			view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(sFile) });
 			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(dialog)).Text = sFile;
 			((Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(dialog)).PerformClick();
 		}
