@@ -16,6 +16,11 @@ namespace Scenario.Tests.bOS
 			public int Add(int iValue) { iTotal += iValue; return iTotal; }
 		}
 
+		public class Doubler
+		{
+			public int Twice(int iValue) { return 2 * iValue; }
+		}
+
 		[Test]
 		public void RunScript()
 		{
@@ -36,6 +41,8 @@ namespace Scenario.Tests.bOS
 			string sPath = typeof(Accumulator).Assembly.Location;
 			Assert.That(AssemblyManager.InvokeMethod(sPath, typeof(Accumulator).FullName, "Add", new object[] { 2 }), Is.EqualTo(2));
 			Assert.That(AssemblyManager.InvokeMethod(sPath, typeof(Accumulator).FullName, "Add", new object[] { 3 }), Is.EqualTo(5));
+			// Another class of the same assembly gets an instance of its own.
+			Assert.That(AssemblyManager.InvokeMethod(sPath, typeof(Doubler).FullName, "Twice", new object[] { 4 }), Is.EqualTo(8));
 		}
 	}
 }

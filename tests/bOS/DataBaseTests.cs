@@ -68,6 +68,7 @@ namespace Scenario.Tests.bOS
 			cmd.Parameters.AddWithValue("@name", "none");
 			cmd.Parameters.AddWithValue("@id", 99);
 			Assert.That(db.ExecuteAddQuery(cmd), Is.EqualTo(0));
+			Assert.That(cmd.Connection.State, Is.EqualTo(ConnectionState.Closed));
 		}
 
 		[Test]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using bOS.DB;
 using bOS.IO;
 using NUnit.Framework;
@@ -31,6 +32,25 @@ namespace Scenario.Tests.bOS
 			Assert.That(counter.Increment(), Is.EqualTo(1));
 			Assert.That(counter.Increment(), Is.EqualTo(2));
 			Assert.That(new Counter(sFile).Increment(), Is.EqualTo(3));
+
+			// A write that fails throws, and does not hand out the old value again.
+			File.Delete(sFile);
+			Directory.CreateDirectory(sFile);
+			Assert.That(() => counter.Increment(), Throws.Exception);
+		}
+
+		[Test]
+		public void CounterIncrementsWhileAnotherCounterIsMade()
+		{
+			Counter counter = new Counter(Path.Combine(sDir, "counter.txt"));
+			Exception error = null;
+			Thread thread = new Thread(() => { try { for (int i = 0; i < 300; i++) counter.Increment(); } catch (Exception e) { error = e; } });
+			thread.Start();
+			for (int i = 0; thread.IsAlive; i++)
+				new Counter(Path.Combine(sDir, "other" + i + ".txt"));
+			thread.Join();
+			Assert.That(error, Is.Null);
+			Assert.That(counter.Increment(), Is.EqualTo(301));
 		}
 
 		[Test]

@@ -111,6 +111,12 @@ namespace Scenario.Tests.bOS
 			Assert.That(items.Count, Is.EqualTo(2));
 			Assert.That(((Item)items[1]).Name, Is.EqualTo("two"));
 			Assert.That(items.GetXML(), Is.EqualTo("<Items><Item Name=\"one\"></Item><Item Name=\"two\"></Item></Items>"));
+
+			// A declaration or a comment before the root element is passed over.
+			item.Parse("<?xml version=\"1.0\"?><Item Name=\"three\"/>");
+			Assert.That(item.Name, Is.EqualTo("three"));
+			items.Parse("<?xml version=\"1.0\"?><!-- list --><Items><Item Name=\"four\"/></Items>");
+			Assert.That(((Item)items[0]).Name, Is.EqualTo("four"));
 		}
 
 		[Test]
@@ -118,8 +124,8 @@ namespace Scenario.Tests.bOS
 		{
 			Assert.That(Assert.Throws<bOSException>(() => new Item().Parse("<Item")).Message, Does.StartWith("Impossible to parse XML."));
 			Assert.That(Assert.Throws<bOSException>(() => new Items().Parse("<Items>")).Message, Does.StartWith("Impossible to parse XML."));
-			// The subclass's own error: XMLObject hides it, XMLObjectSet keeps its message.
-			Assert.That(Assert.Throws<bOSException>(() => new Item().Parse("<Other/>")).Message, Is.EqualTo("Unknow Err."));
+			// The subclass's own error keeps its message.
+			Assert.That(Assert.Throws<bOSException>(() => new Item().Parse("<Other/>")).Message, Is.EqualTo("Item expected"));
 			Assert.That(Assert.Throws<bOSException>(() => new Items().Parse("<Other/>")).Message, Is.EqualTo("Items expected"));
 		}
 
@@ -142,6 +148,12 @@ namespace Scenario.Tests.bOS
 			Item item = new Item();
 			item.Load(sItem);
 			Assert.That(item.Name, Is.EqualTo("three"));
+
+			File.WriteAllText(sItem, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<Item Name=\"four\"/>");
+			item.Load(sItem);
+			File.WriteAllText(sFile, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<Items><Item Name=\"five\"/></Items>");
+			loaded.Load(sFile);
+			Assert.That(item.Name + ((Item)loaded[0]).Name, Is.EqualTo("fourfive"));
 		}
 
 		[Test]

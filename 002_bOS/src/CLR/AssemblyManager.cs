@@ -108,12 +108,12 @@ namespace bOS.CLR
         }
 
         /// <summary>
-        /// Both caches are keyed by assembly path only. The first class resolved for a path is
-        /// returned for that path afterwards, whatever ClassName is passed.
+        /// Assemblies are cached by path, classes by path and class name.
         /// </summary>
         public static DynaClassInfo GetClassReference(String AssemblyName, String ClassName)
         {
-            if(ClassReferences.ContainsKey(AssemblyName) == false)
+            String ClassKey = AssemblyName + "|" + ClassName;
+            if(ClassReferences.ContainsKey(ClassKey) == false)
             {
                 Assembly As = null;
                 if (AssemblyReferences.ContainsKey(AssemblyName) == false)
@@ -134,8 +134,8 @@ namespace bOS.CLR
                     {
                         DynaClassInfo ci = new DynaClassInfo(t, Activator.CreateInstance(t));
                         // This single instance is shared by every later InvokeMethod call for the
-                        // same path.
-                        ClassReferences.Add( AssemblyName, ci );
+                        // same path and class.
+                        ClassReferences.Add( ClassKey, ci );
                         return ci;
                     }
 
@@ -144,7 +144,7 @@ namespace bOS.CLR
                 throw new System.Exception("could not instantiate class");
             }
 
-            return (DynaClassInfo)ClassReferences[AssemblyName];
+            return (DynaClassInfo)ClassReferences[ClassKey];
         }
 
         /// <summary>

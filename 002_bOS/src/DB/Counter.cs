@@ -7,10 +7,9 @@ namespace bOS.DB
 	public class Counter
 	{
 		/// <summary>
-		/// One Mutex is shared by every Counter, and each constructor replaces it, so only callers
-		/// that hold the same instance serialize Increment.
+		/// Each Counter has its own Mutex, so callers that hold the same instance serialize Increment.
 		/// </summary>
-		private static Mutex	mtxProgressive;
+		private Mutex	mtxProgressive;
 		private long            lCounter;
         public string sFileName;
         public string FileName
@@ -76,13 +75,13 @@ namespace bOS.DB
             }
             catch (System.Exception)
             {
+                throw;
             }
             finally
             {
                 mtxProgressive.ReleaseMutex();
             }
 
-            // If the write threw, this returns the old value and not a new one.
             return lCounter;
         }
 	}

@@ -108,10 +108,16 @@ namespace bOS.DataBase
             myCommand.Connection = myConnection;
             myCommand.Connection.Open();
 
-            object oResult = myCommand.ExecuteScalar();
-
-            // closing connection
-            myCommand.Connection.Close();
+            object oResult = null;
+            try
+            {
+                oResult = myCommand.ExecuteScalar();
+            }
+            finally
+            {
+                // closing connection
+                myCommand.Connection.Close();
+            }
 
             return oResult;  
         }
@@ -149,12 +155,16 @@ namespace bOS.DataBase
             }
             catch (MySqlException Ex)
             {
+                myCommand.Connection.Close();
                 throw new DataBaseManagerException(Ex.Message);
             }
 
-            // On this path the connection is not closed before returning.
             if (iTotalQuery == 0)
+            {
+                // closing connection
+                myCommand.Connection.Close();
                 return 0;
+            }
             else
             {
                 // This must run before the connection is closed, since the id is tied to that
@@ -186,6 +196,7 @@ namespace bOS.DataBase
             }
             catch (MySqlException Ex)
             {
+                myCommand.Connection.Close();
                 throw new DataBaseManagerException(Ex.Message);
             }
 
@@ -225,40 +236,45 @@ namespace bOS.DataBase
 
             DataTable oTable = new DataTable();
 
-            // reading the result set using IDataReader
-            IDataReader dataReader = myCommand.ExecuteReader();
-
-            int i = 0;
-            // Columns take the reader's names and CLR types, so the DataTable mirrors the result
-            // set's shape before any rows are copied.
-            for (; i < dataReader.FieldCount; i++)
+            try
             {
-                oTable.Columns.Add(new DataColumn(dataReader.GetName(i), dataReader.GetFieldType(i)));
-            }
+                // reading the result set using IDataReader
+                IDataReader dataReader = myCommand.ExecuteReader();
 
-            DataRow oRow;
-
-            while (dataReader.Read())
-            {
-                oRow = null;
-
-                oRow = oTable.NewRow();
-
-                for (i = 0; i < dataReader.FieldCount; i++)
+                int i = 0;
+                // Columns take the reader's names and CLR types, so the DataTable mirrors the result
+                // set's shape before any rows are copied.
+                for (; i < dataReader.FieldCount; i++)
                 {
-                    // Values are copied by ordinal position, which relies on the columns having
-                    // been added in the same order as the fields above.
-                    oRow[i] = dataReader.GetValue(i);
+                    oTable.Columns.Add(new DataColumn(dataReader.GetName(i), dataReader.GetFieldType(i)));
                 }
 
-                oTable.Rows.Add(oRow);
+                DataRow oRow;
+
+                while (dataReader.Read())
+                {
+                    oRow = null;
+
+                    oRow = oTable.NewRow();
+
+                    for (i = 0; i < dataReader.FieldCount; i++)
+                    {
+                        // Values are copied by ordinal position, which relies on the columns having
+                        // been added in the same order as the fields above.
+                        oRow[i] = dataReader.GetValue(i);
+                    }
+
+                    oTable.Rows.Add(oRow);
+                }
+
+                // closing data reader
+                dataReader.Close();
             }
-
-            // closing data reader
-            dataReader.Close();
-
-            // closing the connection to database.
-            myCommand.Connection.Close();
+            finally
+            {
+                // closing the connection to database.
+                myCommand.Connection.Close();
+            }
 
             return new DataView(oTable);
         }
@@ -275,12 +291,17 @@ namespace bOS.DataBase
             myCommand.Connection = myConnection;
             myCommand.Connection.Open();
 
-            MySqlDataReader dataReader = myCommand.ExecuteReader();
+            try
+            {
+                MySqlDataReader dataReader = myCommand.ExecuteReader();
 
-            objTable.ReadFromDataBase(dataReader);
-
-            // closing connection
-            myCommand.Connection.Close();
+                objTable.ReadFromDataBase(dataReader);
+            }
+            finally
+            {
+                // closing connection
+                myCommand.Connection.Close();
+            }
         }
         
         public void ReadFromDataBase(string sSelect2Execute, ref bOSTable objTable)
@@ -334,24 +355,29 @@ namespace bOS.DataBase
             myCommand.Connection = myConnection;
             myCommand.Connection.Open();
 
-            // reading the result set using MySqlDataReader
-            MySqlDataReader dataReader = myCommand.ExecuteReader();
-
             // When the query returns no rows, the result stays null and not an empty array.
             string[,] arrInputFields = null;
-            if (dataReader.Read())
+            try
             {
-                int iFiledsAffected = dataReader.FieldCount;
-                arrInputFields = new string[iFiledsAffected, 2];
-                for (int i = 0; i < dataReader.FieldCount; i++)
+                // reading the result set using MySqlDataReader
+                MySqlDataReader dataReader = myCommand.ExecuteReader();
+
+                if (dataReader.Read())
                 {
-                    arrInputFields[i, 0] = dataReader.GetName(i);
-                    arrInputFields[i, 1] = dataReader.GetValue(i).ToString();
+                    int iFiledsAffected = dataReader.FieldCount;
+                    arrInputFields = new string[iFiledsAffected, 2];
+                    for (int i = 0; i < dataReader.FieldCount; i++)
+                    {
+                        arrInputFields[i, 0] = dataReader.GetName(i);
+                        arrInputFields[i, 1] = dataReader.GetValue(i).ToString();
+                    }
                 }
             }
-
-            // closing connection
-            myCommand.Connection.Close();
+            finally
+            {
+                // closing connection
+                myCommand.Connection.Close();
+            }
 
             return arrInputFields;
         }

@@ -25,8 +25,10 @@ namespace bOS.Microsoft.Windows
 			psi.WindowStyle = ProcessWindowStyle.Normal;
 			psi.Arguments = sArguments;
 
+			// Null when the shell hands the file to a process that is already running.
 			Process proc = Process.Start(psi);
-			proc.EnableRaisingEvents = false;
+			if (proc != null)
+				proc.EnableRaisingEvents = false;
 		}
 
 		/// <summary>
@@ -48,7 +50,8 @@ namespace bOS.Microsoft.Windows
 			psi.WindowStyle = ProcessWindowStyle.Normal;
 
 			Process proc = Process.Start(psi);
-			proc.EnableRaisingEvents = false;
+			if (proc != null)
+				proc.EnableRaisingEvents = false;
 		}
 
 		/// <summary>

@@ -25,9 +25,8 @@ namespace bOS.XML.Data
 			{
 				XmlDocument doc = new XmlDocument();
 				doc.LoadXml(sXml);
-				// FirstChild is the first top-level node. If an XML declaration or comment
-				// precedes the root element, that node is what Parse receives.
-				XmlNode node = doc.FirstChild;
+				// The root element, past any XML declaration or comment before it.
+				XmlNode node = doc.DocumentElement;
 
 				Parse(node);
 			}
@@ -35,9 +34,9 @@ namespace bOS.XML.Data
 			{
 				throw new bOS.Exception.bOSException("Impossible to parse XML." + e.Message);
 			}
-			catch (System.Exception)
+			catch (System.Exception e)
 			{
-				throw new bOS.Exception.bOSException("Unknow Err.");
+				throw new bOS.Exception.bOSException(e.Message);
 			}
 		}
 
@@ -57,7 +56,7 @@ namespace bOS.XML.Data
 			{
 				XmlDocument doc = new XmlDocument();
 				doc.Load(sFileName);
-				XmlNode node = doc.FirstChild;
+				XmlNode node = doc.DocumentElement;
 
 				Parse(node);
 			}
@@ -81,11 +80,12 @@ namespace bOS.XML.Data
 		{
 			try
 			{
-				System.IO.StreamWriter writer = System.IO.File.CreateText(sFileName);
-
-				writer.Write(GetXML(true, 0));
-				writer.Flush();
-				writer.Close();
+				using (System.IO.StreamWriter writer = System.IO.File.CreateText(sFileName))
+				{
+					writer.Write(GetXML(true, 0));
+					writer.Flush();
+					writer.Close();
+				}
 			}
 			catch(System.IO.IOException)
 			{

@@ -52,9 +52,8 @@ namespace bOS.XML.Data
 
 				xmlDoc.LoadXml(sXml);
 				
-				// FirstChild is whatever comes first, so a leading XML declaration or comment is
-				// passed to Parse instead of the root element.
-				XmlNode xmlDocNode = xmlDoc.FirstChild;
+				// The root element, past any XML declaration or comment before it.
+				XmlNode xmlDocNode = xmlDoc.DocumentElement;
 				this.Parse(xmlDocNode);
 			}
 
@@ -99,7 +98,7 @@ namespace bOS.XML.Data
 
 				xmlDoc.Load(sFileName);
 				
-				XmlNode xmlDocNode = xmlDoc.FirstChild;
+				XmlNode xmlDocNode = xmlDoc.DocumentElement;
 				this.Parse(xmlDocNode);
 			}
 			catch (XmlException )
@@ -121,14 +120,15 @@ namespace bOS.XML.Data
 			try
 			{
 				// CreateText overwrites any existing file.
-				System.IO.StreamWriter sr = System.IO.File.CreateText(sFileName);
+				using (System.IO.StreamWriter sr = System.IO.File.CreateText(sFileName))
+				{
+					// Saves indented output from level 0, while GetXML() without arguments is
+					// unindented.
+					sr.Write(this.GetXML(true,0));
 
-				// Saves indented output from level 0, while GetXML() without arguments is
-				// unindented.
-				sr.Write(this.GetXML(true,0));
-
-				sr.Flush();
-				sr.Close();
+					sr.Flush();
+					sr.Close();
+				}
 			}
 			catch (System.IO.IOException )
 			{
