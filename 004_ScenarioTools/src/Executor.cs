@@ -28,14 +28,18 @@ namespace Scenario.Tools
 
             // A zero or negative count starts nothing but still runs the engine startup and
             // shutdown.
-            for (int i = 0; i < nrExecution; i++)
+            try
             {
-                string processInstanceId = Engine.ProcessHelper.StartWorkflow(args[0], (XMLAttributes)null, true);
-                Console.WriteLine("Nr[{0}]: Eseguito processo{1}", i + 1, processInstanceId);
+                for (int i = 0; i < nrExecution; i++)
+                {
+                    string processInstanceId = Engine.ProcessHelper.StartWorkflow(args[0], (XMLAttributes)null, true);
+                    Console.WriteLine("Nr[{0}]: Eseguito processo{1}", i + 1, processInstanceId);
+                }
             }
-
-            // Shutdown is skipped if any StartWorkflow call throws.
-            engine.ShutDown();
+            finally
+            {
+                engine.ShutDown();
+            }
         }
     }
 }
