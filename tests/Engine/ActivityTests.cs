@@ -65,6 +65,7 @@ namespace Scenario.Tests.Engine
 		public void ListsByStatusAndOwner()
 		{
 			Assert.That(Names(List.AvailableByUser, null, "bob"), Is.EqualTo("Approve"));
+			Assert.That(Names(List.All, sId, "bob"), Is.EqualTo("Approve"));
 			Assert.That(Names(List.All, null, "bob"), Is.EqualTo("Start Approve Rework End"));
 			Assert.That(Names(List.VisibileByUser, null, "bob"), Is.EqualTo("Approve"));
 			Play("Approve", "alice", Operation.Acquire, null);
@@ -73,6 +74,7 @@ namespace Scenario.Tests.Engine
 			Assert.That(Names(List.VisibileByUser, null, "alice"), Is.EqualTo("Approve"));
 			Assert.That(Names(List.All, sId, null), Is.EqualTo("Start Approve Rework End"));
 			Assert.That(Names(List.All, sId, "alice") + "|" + Names(List.All, sId, "bob"), Is.EqualTo("Approve|"));
+			Assert.Throws<WAPIException>(() => Engine.ActivityHelper.GetActivities(List.All, "999", null));
 
 			Assert.That(Names(List.Notifications, null, "alice"), Is.Empty);
 			string sFile = Path.Combine(StateFolder.Home, "instances", sId + ".xml");

@@ -201,6 +201,7 @@ namespace Scenario.WAPI
 		public XMLActivities GetActivities(ActivityList listType, string processID, string user)
 		{
 			Response response = new Response();
+			XMLActivities activities = new XMLActivities();
 
 			string resultXml = String.Empty;
 			
@@ -236,18 +237,33 @@ namespace Scenario.WAPI
 					resultXml = GetActivitiesByProcess(processID, ref response); 
 				else
 				{
-					// Each call overwrites resultXml and reuses the same response, so only the
-					// running-by-process result and its code survive.
+					// The available activities of the process, then those of the user that are
+					// not running, then those the user is running.
 					resultXml = GetActivityListByProcess(processID, user, ref response);
+					AddActivities(activities, resultXml, response);
 					resultXml = GetWorkItemListNoRunningByProcess(processID, user, ref response);
+					AddActivities(activities, resultXml, response);
 					resultXml = GetWorkItemListRunningByProcess(processID, user, ref response);
 				}
 			}
 
-			XMLActivities activities = new XMLActivities();
-			activities.Parse( resultXml );
+			AddActivities(activities, resultXml, response);
 			
 			return activities;
+		}
+
+		/// <summary>
+		/// Turns a nonzero response code into a WAPIException, else adds the activities of resultXml.
+		/// </summary>
+		private static void AddActivities(XMLActivities activities, string resultXml, Response response)
+		{
+			if(response.iCode != 0)
+				throw new Exception.WAPIException(response.iCode, response.sMsg);
+
+			XMLActivities list = new XMLActivities();
+			list.Parse( resultXml );
+			foreach (XMLActivity activity in list)
+				activities.Add(activity);
 		}
 		#endregion
 

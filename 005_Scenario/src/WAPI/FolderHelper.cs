@@ -16,18 +16,25 @@ namespace Scenario.WAPI
 		public string GetFolder(FolderType type)
 		{
 			Response response = new Response();
+			string sFolder;
 			
 			switch (type)
 			{
 				case FolderType.CheckList:
-					return GetCheckListFolder(ref response);
+					sFolder = GetCheckListFolder(ref response);
+					break;
 
 				case FolderType.Execution:
-					return GetScenarioExecutionDirectory(ref response);
+					sFolder = GetScenarioExecutionDirectory(ref response);
+					break;
 				default:
 					WAPIException wapiException = new WAPIException();
 					throw (wapiException);
 			}
+
+			if (response.iCode != 0)
+				throw new WAPIException(response.iCode, response.sMsg);
+			return sFolder;
 		}
 
 		#region CONSTANTS

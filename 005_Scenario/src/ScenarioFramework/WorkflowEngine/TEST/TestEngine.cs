@@ -21,7 +21,7 @@ namespace ScenarioFramework.WorkflowEngine.TEST {
 
         [TestFixtureTearDown]
         public void End() {
-            System.Threading.Thread.Sleep(1000000000);
+            System.Threading.Thread.Sleep(1000);
             engine.ShutDown();
 
         }

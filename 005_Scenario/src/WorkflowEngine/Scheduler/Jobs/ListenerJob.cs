@@ -34,43 +34,48 @@ namespace Scenario.WorkflowEngine.Scheduler.Jobs
 			bool bEre = JobController.Instance().AddJob(context.JobDetail.Name);
 			if(!bEre) return;
 
-			IList items = Helpers.ExchangeItem().SelectItemToWork();
-
-			IEnumerator enumerator = items.GetEnumerator();
-			enumerator.Reset();
-
-			while (enumerator.MoveNext())
+			try
 			{
-				Data.ExchangeItem item = (Data.ExchangeItem) enumerator.Current;
-				
-				// Any failure in event creation or trigger/job building is outside the try, so it
-				// aborts the loop and skips RemoveJob, leaving the name registered.
-				Events.EventBase eventBase = EventsFactory.MakeEvent(item.Object);
-				Trigger trigger = eventBase.GetTrigger(item.ProcessXML);
-				
-				// Names derive from the item id, e.g. id 42 gives "Trigger_42" and "Activity_42",
-				// so rescheduling the same item collides with the existing job.
-				trigger.Name = string.Format("Trigger_{0}", item.Id);
+				IList items = Helpers.ExchangeItem().SelectItemToWork();
 
-				JobDetail jobDetail = eventBase.GetJobDetail(item.ProcessXML);
+				IEnumerator enumerator = items.GetEnumerator();
+				enumerator.Reset();
 
-				jobDetail.Name = string.Format("Activity_{0}", item.Id);
-
-				try
+				while (enumerator.MoveNext())
 				{
-					context.Scheduler.ScheduleJob(jobDetail, trigger);
-					// The item is marked worked only after scheduling succeeds; on failure it
-					// stays queued and is retried next run.
-					Helpers.ExchangeItem().MarkAsWorked(item.Id);
-				}
-				catch( Exception ex)
-				{
-					// Errors go to stderr, not the log, and the loop continues with the next item.
-					Console.Error.WriteLine( ex.Message);
+					Data.ExchangeItem item = (Data.ExchangeItem) enumerator.Current;
+				
+					// A failure in event creation or trigger/job building ends the loop; the
+					// finally below still removes the job name.
+					Events.EventBase eventBase = EventsFactory.MakeEvent(item.Object);
+					Trigger trigger = eventBase.GetTrigger(item.ProcessXML);
+				
+					// Names derive from the item id, e.g. id 42 gives "Trigger_42" and "Activity_42",
+					// so rescheduling the same item collides with the existing job.
+					trigger.Name = string.Format("Trigger_{0}", item.Id);
+
+					JobDetail jobDetail = eventBase.GetJobDetail(item.ProcessXML);
+
+					jobDetail.Name = string.Format("Activity_{0}", item.Id);
+
+					try
+					{
+						context.Scheduler.ScheduleJob(jobDetail, trigger);
+						// The item is marked worked only after scheduling succeeds; on failure it
+						// stays queued and is retried next run.
+						Helpers.ExchangeItem().MarkAsWorked(item.Id);
+					}
+					catch( Exception ex)
+					{
+						// Errors go to the log, and the loop continues with the next item.
+						_log.Error( ex.Message, ex);
+					}
 				}
 			}
-
-			JobController.Instance().RemoveJob(context.JobDetail.Name);
+			finally
+			{
+				JobController.Instance().RemoveJob(context.JobDetail.Name);
+			}
 		}
 	}
 
