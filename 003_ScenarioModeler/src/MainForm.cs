@@ -119,8 +119,8 @@ namespace Scenario.Modeler
         /// right-click filter.
         /// </summary>
         const string Start_MASTER = "Start";
-        const string End_MASTER = "Intermediate";
-        const string Intermediate_MASTER = "Master";
+        const string End_MASTER = "End";
+        const string Intermediate_MASTER = "Intermediate";
         const string Activity_MASTER = "Activity";
         const string Gateway_MASTER = "Gateway";
         const string GatewayOR_MASTER = "Gateway OR";
@@ -220,8 +220,8 @@ namespace Scenario.Modeler
                         Console.WriteLine(shape.NameU);
 
                         // The switch below compares master universal names with the constants'
-                        // values, not their names. End_MASTER holds "Intermediate", so that is the
-                        // master that yields end activities and "End" targets.
+                        // values, not their names. End_MASTER holds "End", the master that yields
+                        // end activities and "End" targets.
                         string sMasterNameU = Utility.GetMasterNameU(shape);
 
                         switch (sMasterNameU)

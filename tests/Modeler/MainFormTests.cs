@@ -125,7 +125,7 @@ namespace Scenario.Tests.Modeler
 		string Model(params XElement[] pages)
 		{
 			string sFile = Path.Combine(sDir, "model.vsd");
-			string[] masters = { "Start", "Intermediate", "Activity", "Flow", "Message Flow", "3D stack top" };
+			string[] masters = { "Start", "End", "Activity", "Flow", "Message Flow", "3D stack top" };
 			new XElement("Drawing", new XElement("Stencil", new XAttribute("Name", "BPMN.vss")),
 				new XElement("Solution", new XAttribute("Name", "Workflows"), "<SolutionXML Name='Workflows'><Workflows><Workflow Name=\"Page-1\"/></Workflows></SolutionXML>"),
 				masters.Select((m, i) => new XElement("Master", new XAttribute("ID", i + 1), new XAttribute("Name", m), new XAttribute("OneD", m.EndsWith("Flow")))),
@@ -177,7 +177,7 @@ namespace Scenario.Tests.Modeler
 		public void BuildModelReadsTheShapesOfEachPage()
 		{
 			Call("OpenDocument", Model(new XElement("Page", new XAttribute("Name", "Page-1"),
-				Shape(1, "Start", ""), Shape(2, "Activity", "<Activity Name=\"Approve\" Type=\"API\"/>"), Shape(3, "Intermediate", ""),
+				Shape(1, "Start", ""), Shape(2, "Activity", "<Activity Name=\"Approve\" Type=\"API\"/>"), Shape(3, "End", ""),
 				Shape(4, "Flow", "", 1, 2), Shape(5, "Flow", "<Transition Value=\"YES\"/>", 2, 3), Shape(6, "Message Flow", "", 2, 3),
 				Shape(7, "3D stack top", "<Attributes><Attribute Name=\"Customer\">ACME</Attribute></Attributes>")),
 				new XElement("Page", new XAttribute("Name", "Page-2"))));
@@ -473,7 +473,7 @@ namespace Scenario.Tests.Modeler
 		public void EasterEggShapesGoOnALayerThatTheLayersManagerDeletes()
 		{
 			main.Show();
-			Utility.CreateTextOnlyShape(Drawing.Document.Pages[1], "Intermediate", "End", 1, 1, 1, 1);
+			Utility.CreateTextOnlyShape(Drawing.Document.Pages[1], "End", "End", 1, 1, 1, 1);
 			Ui.Click(main, "menuItem19_Click");
 			Assert.That(Drawing.Document.Pages[1].Shapes.Cast<Shape>().Select(s => s.Text), Is.EqualTo(new[] { "End", "ProvaEnd" }));
 			Ui.Click(main, "menuLayersManager_Click");

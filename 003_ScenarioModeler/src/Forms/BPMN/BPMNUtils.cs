@@ -24,8 +24,8 @@ namespace Scenario.Modeler.Forms.BPMN
         public const string ASTERISK = "*";
 
         public const string Start_MASTER = "Start";
-		public const string End_MASTER = "Intermediate";
-		public const string Intermediate_MASTER = "Master";
+		public const string End_MASTER = "End";
+		public const string Intermediate_MASTER = "Intermediate";
 		public const string Activity_MASTER = "Activity";
 		public const string Gateway_MASTER = "Gateway";
 		public const string GatewayOR_MASTER = "Gateway OR";
