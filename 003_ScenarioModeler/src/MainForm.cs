@@ -2128,7 +2128,7 @@ namespace Scenario.Modeler
                 Microsoft.Office.Interop.Visio.Shape shape = Utility.GetClickedShape(this.axDrawingControl1, e.x, e.y);
 
 
-                if (shape != null)
+                if (shape != null && shape.Master != null)
                 {
 
                     // Only these masters get the custom menu. Other shapes, including the Gateway

@@ -425,6 +425,11 @@ namespace Scenario.Tests.Modeler
 			Ui.WhenShown("MessageBoxForm", f => { sShown = Ui.Get<string>(f, "msgbox_text"); f.Close(); });
 			Call("shortcutMenu_Click", menu.MenuItems[0], EventArgs.Empty);
 			Assert.That(sShown, Is.EqualTo("Hai selezionatoGo"));
+			// A drawn shape has no master: it keeps the default menu.
+			Drawing.Document.Pages[1].DrawRectangle(3, 3, 4, 4);
+			click = new EVisOcx_MouseUpEvent(2, 2, 3.5, 3.5, false);
+			Call("axDrawingControl1_MouseUpEvent", Drawing, click);
+			Assert.That(click.cancelDefault, Is.False);
 		}
 
 		[Test]
