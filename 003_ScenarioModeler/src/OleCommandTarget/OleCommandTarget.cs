@@ -26,14 +26,14 @@ namespace OleCommandTarget
       ref Guid pguidCmdGroup,
       uint nCmdID,
       uint nCmdExecOpt,
-      object[] pvaIn,
+      [In] [MarshalAs(UnmanagedType.LPArray)] object[] pvaIn,
       [In, Out] [MarshalAs(UnmanagedType.LPArray)] object[] pvaOut);
   }
 
   public struct OLECMD
   {
     public uint cmdID;
-    public UInt64 cmdf;
+    public uint cmdf;
   }
 
   public struct OLECMDTEXT
