@@ -417,9 +417,9 @@ namespace Scenario.Modeler
 				Window vWin=DrawingControl.Window.Windows[i];
 				int iWindowType=vWin.Type;
 				int ID=vWin.ID;
-				// The switch matches the window's ID, not its Type, against the VisWinTypes
-				// values.
-				switch((VisWinTypes)ID)
+				// Built-in anchored windows are told apart by their ID (the visWinID values),
+				// every other window by its Type.
+				switch((VisWinTypes)(iWindowType==(int)VisWinTypes.visAnchorBarBuiltIn&&Enum.IsDefined(typeof(VisWinTypes),ID)?ID:iWindowType))
 				{
 					case VisWinTypes.visAnchorBarAddon:
 					{
@@ -536,8 +536,8 @@ namespace Scenario.Modeler
 						checkWinIDFormulaTracing.Checked=vWin.Visible;
 						break;
 					}
-					// At load, a window whose ID matches no case is made visible rather than left
-					// as found.
+					// At load, a window that matches no case is made visible rather than left as
+					// found.
 					default:
 					{
 						vWin.Visible=true;
@@ -601,7 +601,8 @@ namespace Scenario.Modeler
 				Window vWin=DrawingControl.Window.Windows[i];
 				int iWindowType=vWin.Type;
 				int ID=vWin.ID;
-				switch((VisWinTypes)ID)
+				// As in Load, built-in anchored windows by their ID, the others by their Type.
+				switch((VisWinTypes)(iWindowType==(int)VisWinTypes.visAnchorBarBuiltIn&&Enum.IsDefined(typeof(VisWinTypes),ID)?ID:iWindowType))
 				{
 					case VisWinTypes.visAnchorBarAddon:
 					{

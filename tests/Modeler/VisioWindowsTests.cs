@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using NUnit.Framework;
 using Microsoft.Office.Interop.Visio;
 using AxMicrosoft.Office.Interop.VisOcx;
@@ -8,15 +9,18 @@ namespace Scenario.Tests.Modeler
 	public class VisioWindowsTests
 	{
 		[Test]
-		public void ShowsTheWindowsOfTheDrawing()
+		public void ShowsTheWindowsOfTheDrawingAndAppliesTheChoice()
 		{
 			AxDrawingControl drawing = Ui.Drawing();
 			Window stencil = drawing.Window.Windows[1];
-			stencil.Visible = false;
 			VisioWindows form = new VisioWindows();
 			form.DrawingControl = drawing;
 			form.Show();
-			Assert.That(stencil.Visible, Is.True);
+			CheckBox docked = Ui.Get<CheckBox>(form, "checkDockedStencilBuiltIn");
+			Assert.That(docked.Checked, Is.True);
+			docked.Checked = false;
+			Ui.Click(form, "btnApply_Click");
+			Assert.That(stencil.Visible, Is.False);
 		}
 	}
 }
