@@ -1541,6 +1541,10 @@ namespace Scenario.Modeler
             {
                 Console.WriteLine("Error reading checklist.xml [ {0} ]", ex.Message);
             }
+            catch (IOException ex)
+            {
+                Console.WriteLine("Error reading checklist.xml [ {0} ]", ex.Message);
+            }
         }
 
         private void menuTutorial_Click(object sender, EventArgs e)
