@@ -1508,9 +1508,8 @@ namespace Scenario.Modeler
                     // C:\App\bin\Checks\checkslist.xml.
                     checklist_file = bin_checks + "\\checkslist.xml";
                     checks.Load(checklist_file);
-                    // FirstChild must be the list element. An XML declaration or a comment at the
-                    // top of the file would be taken as the list instead.
-                    checklist = checks.FirstChild;
+                    // The list element, past any XML declaration or comment at the top of the file.
+                    checklist = checks.DocumentElement;
                     // The model is rebuilt so each check sees the current diagram. The warnings it
                     // returns are not shown here.
                     BuildModel();

@@ -237,7 +237,7 @@ namespace Scenario.Tests.Modeler
 		public void ManageCheckAddsACheckThatCheckRunsAndRemovesIt()
 		{
 			Directory.CreateDirectory(Path.Combine(EngineFolder.Home, "bin", "Checks"));
-			File.WriteAllText(Path.Combine(EngineFolder.Home, "bin", "Checks", "checkslist.xml"), "<Checks/>");
+			File.WriteAllText(Path.Combine(EngineFolder.Home, "bin", "Checks", "checkslist.xml"), "<?xml version=\"1.0\"?><Checks/>");
 			string sFile = Path.Combine(sDir, "Count.xslt");
 			File.WriteAllText(sFile, "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:output method=\"text\"/>"
 				+ "<xsl:template match=\"/\">Activities: <xsl:value-of select=\"count(//Activity)\"/></xsl:template></xsl:stylesheet>");
