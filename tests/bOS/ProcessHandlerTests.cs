@@ -20,6 +20,8 @@ namespace Scenario.Tests.bOS
 			Assert.That(ProcessHandler.Kill(sName, true), Is.False);
 
 			ProcessHandler.Start(Path.Combine(sDir, sName), sDir, "30");
+			// The new process takes its name when it has loaded the program, a moment after Start.
+			for (int i = 0; i < 50 && !ProcessHandler.IsRunning(sName); i++) Thread.Sleep(100);
 			Assert.That(ProcessHandler.IsRunning(sName), Is.True);
 			Assert.That(ProcessHandler.Kill(sName, false), Is.True);
 			for (int i = 0; i < 50 && ProcessHandler.IsRunning(sName); i++) Thread.Sleep(100);
