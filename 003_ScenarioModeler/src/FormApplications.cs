@@ -32,6 +32,11 @@ namespace Scenario.Modeler
         /// fails.
         /// </summary>
         private Scenario.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplication applicationSelected = null;
+        /// <summary>
+        /// The function whose parameters the lists show: the one activated last, or the stored call
+        /// when its function is listed. Refilling the function list clears it.
+        /// </summary>
+        private XMLApplicationFunction functionActivated = null;
 
         private Scenario.WorkflowEngine.DataModel.WorkflowRelevantData.XMLAttributes vAttributes = null;
 
@@ -87,6 +92,7 @@ namespace Scenario.Modeler
                 if(listFunctions.Items[i].SubItems[0].Text == xmlFunction.Name)
                 {
                     listFunctions.Items[i].Selected = true;
+                    functionActivated = xmlFunction;
                 }
             }
             // parametri in :
@@ -266,6 +272,7 @@ namespace Scenario.Modeler
             // Clear drops the columns as well as the items, so the single header is added again on
             // every call.
             listFunctions.Clear();
+            functionActivated = null;
             System.Windows.Forms.ColumnHeader columnFunctions = new ColumnHeader();
             columnFunctions.Text = "Funzioni";
             columnFunctions.Width = listFunctions.Width;
@@ -342,22 +349,27 @@ namespace Scenario.Modeler
             string sFunction = listFunctions.SelectedItems[0].SubItems[0].Text;
 
             XMLApplicationFunction xmlAppFunction = applicationSelected.XMLApplicationFunctions.Get(sFunction);
+            functionActivated = xmlAppFunction;
 
             FillListWithParameters(listParametersIn, xmlAppFunction.XMLFormalParameters, false);
             FillListWithParameters(listParametersOut, xmlAppFunction.XMLApplicationFunctionResult.XMLFormalParameters, true);
         }
 
         /// <summary>
-        /// Needs a selected function as well as the activated parameter. The fourth column is
+        /// Does nothing while no function's parameters are listed. The fourth column is
         /// overwritten only when AssignParameter was not cancelled.
         /// </summary>
         private void listParametersIn_ItemActivate(object sender, System.EventArgs e)
         {
+            if(functionActivated == null)
+            {
+                return;
+            }
             // carico tutti dati nella Assign window
             AssignParameter frmAssignParameter = new AssignParameter();
 
             frmAssignParameter.lblFunction.Text = (string)cmbApplications.SelectedItem + "." +
-                listFunctions.SelectedItems[0].SubItems[0].Text;
+                functionActivated.Name;
             frmAssignParameter.lblParameter.Text = listParametersIn.SelectedItems[0].SubItems[0].Text;
             frmAssignParameter.lblType.Text = listParametersIn.SelectedItems[0].SubItems[1].Text;
             frmAssignParameter.lblMandatory.Text = listParametersIn.SelectedItems[0].SubItems[2].Text;
@@ -372,10 +384,14 @@ namespace Scenario.Modeler
 
         private void listParametersOut_ItemActivate(object sender, System.EventArgs e)
         {
+            if(functionActivated == null)
+            {
+                return;
+            }
             AssignParameter frmAssignParameter = new AssignParameter();
 
             frmAssignParameter.lblFunction.Text = (string)cmbApplications.SelectedItem + "." +
-                listFunctions.SelectedItems[0].SubItems[0].Text;
+                functionActivated.Name;
             frmAssignParameter.lblParameter.Text = listParametersOut.SelectedItems[0].SubItems[0].Text;
             frmAssignParameter.lblType.Text = listParametersOut.SelectedItems[0].SubItems[1].Text;
             frmAssignParameter.lblMandatory.Text = listParametersOut.SelectedItems[0].SubItems[2].Text;
@@ -387,7 +403,7 @@ namespace Scenario.Modeler
             // stampo il nome della funzione
 
             frmAssignParameter.lblFunction.Text = (string)cmbApplications.SelectedItem + "." +
-                listFunctions.SelectedItems[0].SubItems[0].Text;
+                functionActivated.Name;
             frmAssignParameter.lblParameter.Text = listParametersOut.SelectedItems[0].SubItems[0].Text;
             frmAssignParameter.lblType.Text = listParametersOut.SelectedItems[0].SubItems[1].Text;
             frmAssignParameter.lblMandatory.Text = listParametersOut.SelectedItems[0].SubItems[2].Text;
@@ -437,14 +453,18 @@ namespace Scenario.Modeler
         }
 
         /// <summary>
-        /// Builds a new call from the list contents rather than editing the one passed in. A
-        /// function must be selected.
+        /// Builds a new call from the list contents rather than editing the one passed in. It
+        /// names the function whose parameters are listed, and does nothing while there is none.
         /// </summary>
         private void btnSave_Click(object sender, System.EventArgs e)
         {
+            if(functionActivated == null)
+            {
+                return;
+            }
             // costruisco la xmlApplication:
             xmlApplicationFunction = new XMLApplicationFunction();
-            xmlApplicationFunction.Name = listFunctions.SelectedItems[0].SubItems[0].Text;
+            xmlApplicationFunction.Name = functionActivated.Name;
             xmlApplicationFunction.Application = cmbApplications.Text;
 
             // Input parameters are added in list order. This list is left unsorted because, per

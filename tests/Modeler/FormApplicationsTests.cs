@@ -16,10 +16,17 @@ namespace Scenario.Tests.Modeler
 			attributes.Add(new XMLAttribute("Amount", "0"));
 			form.XMLAttributes = attributes;
 			form.Show();
+			Ui.Click(form, "btnSave_Click");
+			Assert.That(form.xmlApplicationFunction, Is.Null);
 			ComboBox applications = Ui.Get<ComboBox>(form, "cmbApplications");
 			Assert.That(applications.Items, Is.EqualTo(new[] { "Calculator" }));
 			applications.SelectedIndex = 0;
 			ListView functions = Ui.Get<ListView>(form, "listFunctions");
+			functions.Items[0].Selected = true;
+			Ui.Click(form, "listFunctions_ItemActivate");
+			Ui.Click(form, "cmbApplications_SelectedIndexChanged");
+			Ui.Get<ListView>(form, "listParametersIn").Items[0].Selected = true;
+			Ui.Click(form, "listParametersIn_ItemActivate");
 			functions.Items[0].Selected = true;
 			Ui.Click(form, "listFunctions_ItemActivate");
 			Ui.Get<ListView>(form, "listParametersOut").Items[0].Selected = true;
@@ -30,6 +37,7 @@ namespace Scenario.Tests.Modeler
 				Ui.Click(dialog, "btnOK_Click");
 			});
 			Ui.Click(form, "listParametersOut_ItemActivate");
+			functions.Items.Add("Product").Selected = true;
 			Ui.Click(form, "btnSave_Click");
 
 			Assert.That(form.xmlApplicationFunction.Application + "." + form.xmlApplicationFunction.Name, Is.EqualTo("Calculator.Sum"));
