@@ -380,6 +380,7 @@ namespace Scenario.Modeler
 
             if (!frmAssignParameter.isCancel)
                 this.listParametersIn.SelectedItems[0].SubItems[3].Text = frmAssignParameter.sAttribute;
+            frmAssignParameter.Dispose();
         }
 
         private void listParametersOut_ItemActivate(object sender, System.EventArgs e)
@@ -411,6 +412,7 @@ namespace Scenario.Modeler
             frmAssignParameter.ShowDialog(this);
             if(!frmAssignParameter.isCancel)
                 listParametersOut.SelectedItems[0].SubItems[3].Text = frmAssignParameter.sAttribute;
+            frmAssignParameter.Dispose();
         }
 
         private void button1_Click(object sender, System.EventArgs e)
