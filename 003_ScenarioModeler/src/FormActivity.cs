@@ -755,9 +755,11 @@ namespace Scenario.Modeler
 			cmbDataTypes.Text = Behaviour.XMLBehaviourExecution.XMLScript.DataType;
 
 			cmbScriptType.Text = Behaviour.XMLBehaviourExecution.XMLScript.Type;
-			// cmbType ends up showing the execution type read here, replacing the activity type
-			// set above. Save writes cmbType back to both fields.
-			cmbType.Text = Behaviour.XMLBehaviourExecution.Type;
+			// The execution type is shown only when the activity type set above matched no entry,
+			// so a listed activity type and the script type read for it stay. Save writes cmbType
+			// back to both fields.
+			if (cmbType.SelectedIndex < 0)
+				cmbType.Text = Behaviour.XMLBehaviourExecution.Type;
 
 			switch (Behaviour.XMLBehaviourExecution.Mode)
 			{

@@ -37,6 +37,13 @@ namespace Scenario.Tests.Modeler
 			activity.Parse(shape.Data1);
 			Assert.That(activity.Name + activity.Type + activity.XMLBehaviour.XMLBehaviourExecution.XMLScript.DataType, Is.EqualTo("ApproveAPIYesNo"));
 			Assert.That(shape.Text, Is.EqualTo("Approve"));
+
+			form = Open("Collapsed Sub-Process", out shape);
+			shape.Data1 = "<Activity Name=\"Sub\"><Behaviour><Execution Type=\"API\"><Script Type=\"SUBFLOW_SYNCH\"/></Execution></Behaviour></Activity>";
+			form.BindObject(shape);
+			Ui.Click(form, "btnSave_Click");
+			activity.Parse(shape.Data1);
+			Assert.That(activity.Type + activity.XMLBehaviour.XMLBehaviourExecution.XMLScript.Type, Is.EqualTo("SUBFLOWSUBFLOW_SYNCH"));
 		}
 
 		[Test]
