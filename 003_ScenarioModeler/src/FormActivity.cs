@@ -1006,6 +1006,7 @@ namespace Scenario.Modeler
 					{
 						this.xmlActivity.XMLBehaviour.XMLBehaviourExecution.XMLScript.Value = frmApplication.xmlApplicationFunction.GetXML();
 					}
+					frmApplication.Dispose();
 					break;
 				default:
 					FormScriptAction frm = new FormScriptAction(xmlParam);
@@ -1015,6 +1016,7 @@ namespace Scenario.Modeler
 					{
 						this.xmlActivity.XMLBehaviour.XMLBehaviourExecution.XMLScript.Value = frm.xmlScript.Value;
 					}
+					frm.Dispose();
 
 					break;
 			}
@@ -1030,6 +1032,7 @@ namespace Scenario.Modeler
 			// The dialog gets the collection by ref, so it is read back and stored again after the
 			// dialog closes.
 			xmlActivity.XMLAttributes = xmlAttributes;
+			frm.Dispose();
 		}
 
 
@@ -1041,6 +1044,7 @@ namespace Scenario.Modeler
 			// A null result keeps the existing grants.
 			if(frm.XMLGrants != null)
 				this.xmlActivity.XMLGrants = frm.XMLGrants;
+			frm.Dispose();
 		}
 
 		private void btnName_Click(object sender, System.EventArgs e)
@@ -1064,6 +1068,7 @@ namespace Scenario.Modeler
 					m_Shape.Text = xmlActivity.Name;
 				}
 			}
+			frm.Dispose();
 			// The form closes whether or not the XML was accepted, so unsaved field edits are
 			// dropped.
 			Close();
