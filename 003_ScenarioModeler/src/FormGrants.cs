@@ -280,6 +280,9 @@ namespace Scenario.Modeler
 				btnAddRemove.Enabled = false;
 			}
 			else btnAddRemove.Enabled = true;
+
+			// The list shows the chosen type's grants; the constructor fills it once the grants are set.
+			if( xmlGrants != null ) FillListGrants();
 		}
 		#endregion
 	}

@@ -14,9 +14,13 @@ namespace Scenario.Tests.Modeler
 		{
 			XMLRoles roles = new XMLRoles();
 			roles.Parse("<Roles><Role Key=\"Administrators\"><Name>Administrators</Name></Role><Role Key=\"Clerks\"><Name>Clerks</Name></Role></Roles>");
-			FormGrants form = new FormGrants(new XMLGrants(), ref roles);
+			XMLGrants grants = new XMLGrants();
+			grants.Parse("<Grants><Grant Type=\"VISIBLE\" Enabled=\"YES\"><Roles><Role Key=\"Administrators\"/></Roles></Grant></Grants>");
+			FormGrants form = new FormGrants(grants, ref roles);
 			form.Show();
+			ListView list = Ui.Get<ListView>(form, "listGrants");
 			Ui.Get<ComboBox>(form, "cmbGrantType").SelectedItem = "EXECUTION";
+			Assert.That(list.Items, Is.Empty);
 			Ui.WhenShown("Participants", dialog =>
 			{
 				Ui.Get<ListView>(dialog, "listRoles").FindItemWithText("Clerks").Checked = true;
@@ -27,7 +31,7 @@ namespace Scenario.Tests.Modeler
 
 			XMLGrant grant = form.XMLGrants.GetGrant("EXECUTION");
 			Assert.That(grant.Enabled + grant.XMLRoles.Count + ((XMLRole)grant.XMLRoles[0]).Key, Is.EqualTo("YES1Clerks"));
-			ListViewItem row = Ui.Get<ListView>(form, "listGrants").Items.Cast<ListViewItem>().Single();
+			ListViewItem row = list.Items.Cast<ListViewItem>().Single();
 			Assert.That(row.Text + " " + row.SubItems[1].Text, Is.EqualTo("EXECUTION Clerks"));
 		}
 	}
