@@ -252,6 +252,7 @@ namespace Scenario.Modeler
 
 				FillListGrants();
 			}
+			_participants.Dispose();
 		}
 		#endregion
 
