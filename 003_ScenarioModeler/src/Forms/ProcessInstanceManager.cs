@@ -47,6 +47,12 @@ namespace Scenario.Modeler.Forms
         /// </summary>
         private ArrayList vAttributesActivityModified = new ArrayList();
 
+        /// <summary>
+        /// The activity whose attributes lstActivityAttribute shows, chosen under "Restart From" or
+        /// double-clicked in the activity list. Edits of those rows go to this activity.
+        /// </summary>
+        private Scenario.WorkflowEngine.DataModel.WorkflowProcesses.XMLActivity xmlActivityShown = null;
+
 		public ProcessInstanceManager(string sName,ref Scenario.WorkflowEngine.DataModel.WorkflowProcesses.XMLWorkflows workflows)
 		{
 			//
@@ -335,8 +341,13 @@ namespace Scenario.Modeler.Forms
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
             // All edits are written before PlayActivity runs: process data first, then each
-            // recorded activity. Activity, result and user must all be selected, or
-            // SelectedItem.ToString() throws NullReferenceException.
+            // recorded activity. Activity, result and user must all be selected, else nothing is
+            // sent.
+            if (cmbActivities.SelectedItem == null || cmbValues.SelectedItem == null || cmbUsers.SelectedItem == null)
+            {
+                MessageBox.Show("It's Mandatory to tell Restart From activity, result and user");
+                return;
+            }
             Scenario.WorkflowEngine.Engine.ProcessHelper.SetAttributes(txtProcessId.Text,xmlWorkflow.XMLAttributes);
             for (int i=0;i< vAttributesActivityModified.Count; i++)
             {
@@ -353,6 +364,7 @@ namespace Scenario.Modeler.Forms
             // The combo is sorted, so its indices do not follow XMLActivities order and the lookup
             // goes by name.
             Scenario.WorkflowEngine.DataModel.WorkflowProcesses.XMLActivity xmlActivity = xmlWorkflow.XMLActivities.Get(cmbActivities.SelectedItem.ToString());
+            xmlActivityShown = xmlActivity;
             // The result choices are the enumeration values of the activity's script data type.
             Scenario.WorkflowEngine.DataModel.WorkflowDataTypes.XMLEnumerationValues dtValue = Scenario.WorkflowEngine.Engine.DataTypesHelper.GetValues(xmlActivity.XMLBehaviour.XMLBehaviourExecution.XMLScript.DataType);
 			cmbValues.Items.Clear();
@@ -504,10 +516,9 @@ namespace Scenario.Modeler.Forms
 
         private void lstActivityAttribute_DoubleClick(object sender, System.EventArgs e)
         {
-            // Edits apply to the activity selected under "Restart From", not necessarily the one
-            // whose rows are shown. This line throws NullReferenceException when nothing is
-            // selected there.
-            Scenario.WorkflowEngine.DataModel.WorkflowProcesses.XMLActivity xmlActivity = xmlWorkflow.XMLActivities.Get(cmbActivities.SelectedItem.ToString());                    
+            // Edits apply to the activity whose rows are shown, whatever is chosen under
+            // "Restart From". With no rows shown there is no selected row, so nothing happens.
+            Scenario.WorkflowEngine.DataModel.WorkflowProcesses.XMLActivity xmlActivity = xmlActivityShown;
             if (lstActivityAttribute.SelectedItems.Count == 0)
             {
                 // Cancel
@@ -535,6 +546,7 @@ namespace Scenario.Modeler.Forms
             // Needs a selected row. It shows the activity's attributes without changing the
             // "Restart From" choice or its result values.
             Scenario.WorkflowEngine.DataModel.WorkflowProcesses.XMLActivity xmlActivity = xmlWorkflow.XMLActivities.Get(lstActivities.SelectedItems[0].SubItems[0].Text);
+            xmlActivityShown = xmlActivity;
             if (lstActivityAttribute.Columns.Count == 0)
             {
                 lstActivityAttribute.Columns.Add("Name",100,HorizontalAlignment.Left);
