@@ -456,15 +456,15 @@ namespace Scenario.Modeler.Forms
 
 		private void btnLoad_Click(object sender, System.EventArgs e)
 		{
-			// Only exactly empty text is rejected here. Other non-numeric or out-of-range text
-			// makes int.Parse throw.
-			if (txtProcessId.Text.CompareTo(string.Empty) == 0)
+			// Empty, non-numeric or out-of-range text is rejected here.
+			int iProcessId;
+			if (!int.TryParse(txtProcessId.Text, out iProcessId))
 			{
 				MessageBox.Show("It's Mandatory to tell WorkflowProcess Id");
 			}
 			else
 			{
-                xmlWorkflow = LoadProcess(int.Parse(txtProcessId.Text));
+                xmlWorkflow = LoadProcess(iProcessId);
                 MakeGrids(xmlWorkflow);
 			}
 				
@@ -472,14 +472,15 @@ namespace Scenario.Modeler.Forms
 
 		private void btnLoadInCanvas_Click(object sender, System.EventArgs e)
 		{
-			if (txtProcessId.Text.CompareTo(string.Empty) == 0)
+			int iProcessId;
+			if (!int.TryParse(txtProcessId.Text, out iProcessId))
 			{
 				MessageBox.Show("It's Mandatory to tell WorkflowProcess Id");
 			}
 			else
 			{
                 // Closes with the loaded instance left in xmlWorkflow for whoever opened the form.
-                xmlWorkflow = LoadProcess(int.Parse(txtProcessId.Text));
+                xmlWorkflow = LoadProcess(iProcessId);
 				Close();
 			}
 		}
