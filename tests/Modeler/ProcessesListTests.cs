@@ -20,6 +20,8 @@ namespace Scenario.Tests.Modeler
 			Assert.That(processes.FindItemWithText(sId).SubItems[1].Text, Is.EqualTo("Order"));
 
 			Ui.Get<RadioButton>(form, "optOneProcess").Checked = true;
+			Ui.WhenShown("MessageBoxForm", box => box.Close());
+			Ui.Click(form, "btnLoad_Click");
 			Ui.Get<TextBox>(form, "txtID").Text = sId;
 			Ui.Click(form, "btnLoad_Click");
 			Assert.That(form.XMLWorkflow.ProcessId + form.XMLWorkflow.Name, Is.EqualTo(sId + "Order"));

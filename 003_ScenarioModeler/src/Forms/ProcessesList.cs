@@ -250,10 +250,16 @@ namespace Scenario.Modeler.Forms
 		{
 			if ( optOneProcess.Checked )
 			{
-				// A filled id takes precedence over the name.
+				// A filled id takes precedence over the name; one that is not a number is refused.
 				if ( txtID.Text != string.Empty ) 
 				{
-					LoadProcess(int.Parse(txtID.Text));
+					int iProcessId;
+					if ( !int.TryParse(txtID.Text, out iProcessId) )
+					{
+						MessageBox.Show( "It's mandatory select process Id or name" );
+						return;
+					}
+					LoadProcess(iProcessId);
 					this.Close();
 				}
 				else
