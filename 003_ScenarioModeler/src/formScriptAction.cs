@@ -177,11 +177,15 @@ namespace Scenario.Modeler
 			{
 				txtAction.Enabled = false;
 				// The marker is written into the text, so Save stores "[NONE]" as Value.
-				// Unchecking re-enables the box but leaves the marker text in it.
+				// The text it replaces is kept, and unchecking puts it back.
+				txtAction.Tag = txtAction.Text;
 				txtAction.Text = "[NONE]";
 			}
 			else
+			{
 				txtAction.Enabled = true;
+				txtAction.Text = (string)txtAction.Tag;
+			}
 		}
 	}
 }
