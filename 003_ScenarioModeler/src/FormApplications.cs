@@ -489,9 +489,9 @@ namespace Scenario.Modeler
                 string sBind;
                 sBind = listParametersOut.Items[i].SubItems[3].Text;
                 // Only text starting with "[" sets Bind, with the first and last characters
-                // dropped, so "[Total]" gives "Total". Substring(0, 1) needs at least one
-                // character. Value keeps the full cell text.
-                if (sBind.Substring(0, 1) == "[")
+                // dropped, so "[Total]" gives "Total"; an emptied cell sets none. Value keeps the
+                // full cell text.
+                if (sBind.StartsWith("["))
                 {
                     xmlParameter.Bind = sBind.Substring(1, sBind.Length - 2);
                 }
