@@ -417,9 +417,7 @@ namespace Scenario.Modeler
 				Window vWin=DrawingControl.Window.Windows[i];
 				int iWindowType=vWin.Type;
 				int ID=vWin.ID;
-				// Built-in anchored windows are told apart by their ID (the visWinID values),
-				// every other window by its Type.
-				switch((VisWinTypes)(iWindowType==(int)VisWinTypes.visAnchorBarBuiltIn&&Enum.IsDefined(typeof(VisWinTypes),ID)?ID:iWindowType))
+				switch(WindowCase(iWindowType,ID))
 				{
 					case VisWinTypes.visAnchorBarAddon:
 					{
@@ -550,6 +548,15 @@ namespace Scenario.Modeler
 		/// <summary>
 		/// Closes without applying, but changes already pushed by Apply stay on the control.
 		/// </summary>
+		/// <summary>
+		/// The case of a window in Load and ApplySettings: built-in anchored windows are told apart
+		/// by their ID (the visWinID values), every other window by its Type.
+		/// </summary>
+		private static VisWinTypes WindowCase(int iWindowType,int ID)
+		{
+			return (VisWinTypes)(iWindowType==(int)VisWinTypes.visAnchorBarBuiltIn&&Enum.IsDefined(typeof(VisWinTypes),ID)?ID:iWindowType);
+		}
+
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			Close();
@@ -601,8 +608,7 @@ namespace Scenario.Modeler
 				Window vWin=DrawingControl.Window.Windows[i];
 				int iWindowType=vWin.Type;
 				int ID=vWin.ID;
-				// As in Load, built-in anchored windows by their ID, the others by their Type.
-				switch((VisWinTypes)(iWindowType==(int)VisWinTypes.visAnchorBarBuiltIn&&Enum.IsDefined(typeof(VisWinTypes),ID)?ID:iWindowType))
+				switch(WindowCase(iWindowType,ID))
 				{
 					case VisWinTypes.visAnchorBarAddon:
 					{
