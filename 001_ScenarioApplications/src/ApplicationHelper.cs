@@ -67,7 +67,6 @@ namespace Scenario.Applications
       // Input formal parameters
       for (i = 0; i < oXMLApplicationFunction.XMLFormalParameters.Count; i++)
       {
-        oXMLFormalParameter = new Scenario.WorkflowEngine.DataModel.Common.XMLFormalParameter();
         oXMLFormalParameter = (Scenario.WorkflowEngine.DataModel.Common.XMLFormalParameter)oXMLApplicationFunction.XMLFormalParameters[i];  
         // Hashtable.Add throws ArgumentException on a duplicate parameter name and
         // ArgumentNullException on a null name, so each input name must be unique and present.
@@ -77,7 +76,6 @@ namespace Scenario.Applications
       // Output formal parameters
       for (i = 0; i < oXMLApplicationFunction.XMLApplicationFunctionResult.XMLFormalParameters.Count; i++)
       {
-        oXMLFormalParameter = new Scenario.WorkflowEngine.DataModel.Common.XMLFormalParameter();
         oXMLFormalParameter = (Scenario.WorkflowEngine.DataModel.Common.XMLFormalParameter)oXMLApplicationFunction.XMLApplicationFunctionResult.XMLFormalParameters[i];  
         // Same rule as the input table: output names must be unique and non-null.
         FormalParameterOut.Add(oXMLFormalParameter.Name, oXMLFormalParameter.Value);   
@@ -99,7 +97,6 @@ namespace Scenario.Applications
       oXMLApplicationFunction.XMLApplicationFunctionResult.Message = message;
       for (i = 0; i < oXMLApplicationFunction.XMLApplicationFunctionResult.XMLFormalParameters.Count; i++)
       {
-        oXMLFormalParameter = new Scenario.WorkflowEngine.DataModel.Common.XMLFormalParameter();
         oXMLFormalParameter = (Scenario.WorkflowEngine.DataModel.Common.XMLFormalParameter)oXMLApplicationFunction.XMLApplicationFunctionResult.XMLFormalParameters[i];  
         // A name missing from FormalParameterOut yields null, so that output parameter's value is
         // set to null; a non-string value throws InvalidCastException.
