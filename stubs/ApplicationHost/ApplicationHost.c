@@ -1,4 +1,4 @@
-/* Stand-in: plain stand-in for the native Criteria.Applications.ApplicationHelper.dll, the engine's channel to
+/* Plain stand-in for the native Criteria.Applications.ApplicationHelper.dll, the engine's channel to
    applications. StartUp reads function-call XML from standard input, one call a line, calls the callback
    registered under the call's <Function Name="...">, and writes its reply (or an error Result) as one line. */
 #define _GNU_SOURCE
