@@ -22,8 +22,7 @@ namespace Scenario.Tools
                 nrExecution = int.Parse(args[1]);
             }
 
-            Scenario.WorkflowEngine.Engine engine = null;
-            engine = Scenario.WorkflowEngine.Engine.Instance;
+            Engine engine = Engine.Instance;
             engine.StartUp(string.Empty, false);
 
             // A zero or negative count starts nothing but still runs the engine startup and
