@@ -2,7 +2,6 @@ namespace Scenario.Tools
 {
     using System;
     using Scenario.WorkflowEngine;
-    using Scenario.WorkflowEngine.DataModel.WorkflowRelevantData;
 
     public class Executor
     {
@@ -31,7 +30,7 @@ namespace Scenario.Tools
             {
                 for (int i = 0; i < nrExecution; i++)
                 {
-                    string processInstanceId = Engine.ProcessHelper.StartWorkflow(args[0], (XMLAttributes)null, true);
+                    string processInstanceId = Engine.ProcessHelper.StartWorkflow(args[0], null, true);
                     Console.WriteLine("Nr[{0}]: Eseguito processo{1}", i + 1, processInstanceId);
                 }
             }
