@@ -90,14 +90,13 @@ namespace bOS.CLR
         public static Object InvokeMethodSlow(String AssemblyName, String ClassName, String MethodName, Object [] args)
         {
             Assembly As = Assembly.LoadFrom(AssemblyName);
-            Type [] myTypes = As.GetTypes();;
+            Type [] myTypes = As.GetTypes();
 
             foreach (Type t in myTypes)
             {
                 if ((t.IsClass) && (t.FullName.CompareTo(ClassName) == 0))
                 {
-                    Object o = null;
-                    o = Activator.CreateInstance(t);
+                    Object o = Activator.CreateInstance(t);
                     Object result = t.InvokeMember(MethodName, BindingFlags.InvokeMethod, null, o, args);
                     return result;
                 }
