@@ -73,10 +73,6 @@ namespace bOS.DB
                     lCounter = lTmp;
                 }
             }
-            catch (System.Exception)
-            {
-                throw;
-            }
             finally
             {
                 mtxProgressive.ReleaseMutex();
