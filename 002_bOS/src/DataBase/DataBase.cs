@@ -60,13 +60,12 @@ namespace bOS.DataBase
         /// </summary>
         private int RetrieveLastID(ref MySqlConnection mySqlConnection)
         {
-            MySqlCommand cmd = null;
             int iLast = 0;
             string SQL = "select LAST_INSERT_ID()";
 
             try
             {
-                cmd = new MySqlCommand(SQL);
+                MySqlCommand cmd = new MySqlCommand(SQL);
                 cmd.Connection = mySqlConnection;
                 MySqlDataReader dataReader = cmd.ExecuteReader();
 
@@ -231,7 +230,7 @@ namespace bOS.DataBase
             // Creating the MySqlConnection.
             IDbConnection myConnection = new MySqlConnection(sConnectionString);
 
-            myCommand.Connection = (MySqlConnection)myConnection;
+            myCommand.Connection = myConnection;
             myCommand.Connection.Open();
 
             DataTable oTable = new DataTable();
@@ -253,8 +252,6 @@ namespace bOS.DataBase
 
                 while (dataReader.Read())
                 {
-                    oRow = null;
-
                     oRow = oTable.NewRow();
 
                     for (i = 0; i < dataReader.FieldCount; i++)
