@@ -93,14 +93,14 @@ namespace Scenario.Tests.bOS
 		[Test]
 		public void SelectionValues()
 		{
-			SelectionValuesCollection coll = db.GetColletionFromQuery("SELECT id, name FROM items");
+			SelectionValuesCollection coll = db.GetCollectionFromQuery("SELECT id, name FROM items");
 			coll.Sort(SelectionValuesCollection.SelectionValueSortFields.Text, true);
 			Assert.That(new string[] { coll[0].Text, coll[1].Text, coll[2].Text }, Is.EqualTo(new string[] { "alpha", "beta", "gamma" }));
 			coll.Sort(SelectionValuesCollection.SelectionValueSortFields.Text, false);
 			Assert.That(coll[0].Id, Is.EqualTo("2"));
 			Assert.That(coll.GetById("1").Text, Is.EqualTo("beta"));
 			Assert.That(coll.GetById("9"), Is.Null);
-			Assert.That(Assert.Throws<DataBaseManagerException>(() => db.GetColletionFromQuery("SELECT x FROM no_table")).Message, Does.EndWith("SELECT x FROM no_table"));
+			Assert.That(Assert.Throws<DataBaseManagerException>(() => db.GetCollectionFromQuery("SELECT x FROM no_table")).Message, Does.EndWith("SELECT x FROM no_table"));
 		}
 
 		[Test]
@@ -130,7 +130,7 @@ namespace Scenario.Tests.bOS
 			Assert.Throws<DataBaseArgumentException>(() => db.ExecuteNoQuery(""));
 			Assert.Throws<DataBaseArgumentException>(() => db.ExecuteScalar(""));
 			Assert.Throws<DataBaseArgumentException>(() => db.ReadFromDataBase("", ref table));
-			Assert.Throws<DataBaseArgumentException>(() => db.GetColletionFromQuery(""));
+			Assert.Throws<DataBaseArgumentException>(() => db.GetCollectionFromQuery(""));
 		}
 	}
 }

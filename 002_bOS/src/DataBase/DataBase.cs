@@ -317,7 +317,7 @@ namespace bOS.DataBase
         /// A MySqlException from the query is rethrown with the query text appended to the message,
         /// so the failing SQL shows up in the error.
         /// </summary>
-        public SelectionValuesCollection GetColletionFromQuery(string sQuery2Execute)
+        public SelectionValuesCollection GetCollectionFromQuery(string sQuery2Execute)
         {
             if (sQuery2Execute == null || sQuery2Execute.Length == 0)
                 throw new DataBaseArgumentException("sQuery2Execute is null or empty");
