@@ -361,8 +361,8 @@ namespace bOS.DataBase
 
                 if (dataReader.Read())
                 {
-                    int iFiledsAffected = dataReader.FieldCount;
-                    arrInputFields = new string[iFiledsAffected, 2];
+                    int iFieldCount = dataReader.FieldCount;
+                    arrInputFields = new string[iFieldCount, 2];
                     for (int i = 0; i < dataReader.FieldCount; i++)
                     {
                         arrInputFields[i, 0] = dataReader.GetName(i);
