@@ -26,7 +26,7 @@ namespace bOS.DataBase
 
             for ( int i = 0; i < this.Count; i ++ )
             {
-                retValue = this[i] as SelectionValue;
+                retValue = this[i];
 
                 if ( retValue.Id.CompareTo( sId )  == 0)
                 {

@@ -32,7 +32,7 @@ namespace bOS.XML
 			StringBuilder sbRet = new StringBuilder();
 			for(int i=0; i<this.List.Count; i++)
 			{
-				XMLNode node = (XMLNode) this[i];
+				XMLNode node = this[i];
 				sbRet.Append(node.GetXML(bIndent, iLevel));
 			}
 			return (sbRet.ToString());
