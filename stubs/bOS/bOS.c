@@ -1,4 +1,4 @@
-/* Stand-in: small working replacement of the native bOS.dll functions that bOS.Crypto.XOR256Stream imports.
+/* Small working replacement of the native bOS.dll functions that bOS.Crypto.XOR256Stream imports.
    XOR with a 256-byte key stream made from the key by an RC4-like key schedule; encrypting and decrypting are
    the same transform. Strings are encrypted to hex text; returned strings are malloc'd (Mono frees them). */
 #include <stdio.h>
