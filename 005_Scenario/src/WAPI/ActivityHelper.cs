@@ -158,7 +158,7 @@ namespace Scenario.WAPI
 
 			string xmlAttributesResult = SetActivityAttributes( activity.GetXML(false,0), xmlAttributes.GetXML(false,0), sUser, ref response);
 
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 			{
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			}
@@ -186,7 +186,7 @@ namespace Scenario.WAPI
 
 			// The response code is checked before parsing, so a failed call never reaches Parse.
 			string resultXml  = GetActivityAttributes( activity.GetXML(false,0), user, ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 			{
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			}
@@ -257,7 +257,7 @@ namespace Scenario.WAPI
 		/// </summary>
 		private static void AddActivities(XMLActivities activities, string resultXml, Response response)
 		{
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 
 			XMLActivities list = new XMLActivities();
@@ -312,7 +312,7 @@ namespace Scenario.WAPI
 					break;
 			}
 
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);	
 		}
 		#endregion

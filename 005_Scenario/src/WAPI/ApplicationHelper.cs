@@ -19,7 +19,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string resultXml = GetApplicationsXml(ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			XMLApplications applications = new XMLApplications();
 			applications.Parse(resultXml);

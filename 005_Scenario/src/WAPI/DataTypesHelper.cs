@@ -18,7 +18,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string resultXml = GetDataTypesXml(ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			XMLDataTypes dataTypes = new XMLDataTypes();
 			dataTypes.Parse(resultXml);

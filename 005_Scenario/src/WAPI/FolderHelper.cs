@@ -32,7 +32,7 @@ namespace Scenario.WAPI
 					throw (wapiException);
 			}
 
-			if (response.iCode != 0)
+			if (response.iCode != WAPI.iNO_ERROR)
 				throw new WAPIException(response.iCode, response.sMsg);
 			return sFolder;
 		}

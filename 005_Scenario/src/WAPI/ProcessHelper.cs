@@ -44,7 +44,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string resultXml = GetTemplates(ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			XMLWorkflows workflows = new XMLWorkflows();
 			workflows.Parse(resultXml);
@@ -58,7 +58,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string resultXml = CreateInstance(sName, ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			XMLWorkflow workflow = new XMLWorkflow();
 			workflow.Parse(resultXml);
@@ -69,7 +69,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			StartInstance(processID, xmlAttributes == null ? null : xmlAttributes.GetXML(false,0), bSynch, ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 		}
 
@@ -80,7 +80,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string processID = Start(sName, xmlAttributes == null ? null : xmlAttributes.GetXML(false,0), bSynch, ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			return processID;
 		}
@@ -89,7 +89,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string resultXml = GetInstance(processID, ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			XMLWorkflow workflow = new XMLWorkflow();
 			workflow.Parse(resultXml);
@@ -100,7 +100,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string resultXml = GetInstances(ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			XMLWorkflows workflows = new XMLWorkflows();
 			workflows.Parse(resultXml);
@@ -114,7 +114,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			SetProcessAttributes(processID, xmlAttributes.GetXML(false,0), ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 		}
 	}

@@ -38,7 +38,7 @@ namespace Scenario.WAPI
 			else
 				InitSessionWithParams( configurationFile, ref response );
 				
-			if ( response.iCode != 0)
+			if ( response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException( response );
 		}
 
@@ -48,7 +48,7 @@ namespace Scenario.WAPI
 
 			// The returned pointer is ignored; success is judged only from response.iCode.
 			EndSession( ref response );
-			if ( response.iCode != 0)
+			if ( response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException( response );
 
 		}

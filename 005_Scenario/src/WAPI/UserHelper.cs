@@ -18,7 +18,7 @@ namespace Scenario.WAPI
 		{
 			Response response = new Response();
 			string resultXml = GetUsersXml(ref response);
-			if(response.iCode != 0)
+			if(response.iCode != WAPI.iNO_ERROR)
 				throw new Exception.WAPIException(response.iCode, response.sMsg);
 			XMLUsers users = new XMLUsers();
 			users.Parse(resultXml);
