@@ -1,4 +1,4 @@
-/* Stand-in: a plain stand-in for the native workflow engine WAPI.dll (C with libxml2), with the entry points that the
+/* A plain stand-in for the native workflow engine WAPI.dll (C with libxml2), with the entry points that the
    Scenario.WAPI wrappers reach. State is XML files in the folder named by the environment variable SCENARIO_WAPI_HOME,
    else the folder "wapi" beside this library (the execution directory; the check-list folder is its bin/Checks):
      templates/<Name>.xml  its one <Workflow> (as Create Template writes it)   counter  the last process id
