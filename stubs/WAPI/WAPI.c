@@ -216,7 +216,7 @@ static xmlDocPtr create(const char *name, Response *r)
 	char id[32];
 	long n = 0;
 	FILE *f;
-	if (!t) { xmlFreeDoc(t); fail(r, 1, "Unknown template: %s", name); return NULL; }
+	if (!t) { fail(r, 1, "Unknown template: %s", name); return NULL; }
 	if ((f = fopen(path("counter", NULL, NULL), "r"))) { if (fscanf(f, "%ld", &n) != 1) n = 0; fclose(f); }
 	if ((f = fopen(path("counter", NULL, NULL), "w"))) { fprintf(f, "%ld\n", ++n); fclose(f); }
 	snprintf(id, sizeof id, "%ld", n);
