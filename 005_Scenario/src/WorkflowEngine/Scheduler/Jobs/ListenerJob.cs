@@ -31,8 +31,8 @@ namespace Scenario.WorkflowEngine.Scheduler.Jobs
 		{
 			// JobController guards against overlapping runs of the same job name; if the name is
 			// already registered this run does nothing.
-			bool bEre = JobController.Instance().AddJob(context.JobDetail.Name);
-			if(!bEre) return;
+			bool bAdded = JobController.Instance().AddJob(context.JobDetail.Name);
+			if(!bAdded) return;
 
 			try
 			{
