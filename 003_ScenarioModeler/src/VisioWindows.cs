@@ -546,9 +546,6 @@ namespace Scenario.Modeler
 		}
 
 		/// <summary>
-		/// Closes without applying, but changes already pushed by Apply stay on the control.
-		/// </summary>
-		/// <summary>
 		/// The case of a window in Load and ApplySettings: built-in anchored windows are told apart
 		/// by their ID (the visWinID values), every other window by its Type.
 		/// </summary>
@@ -557,6 +554,9 @@ namespace Scenario.Modeler
 			return (VisWinTypes)(iWindowType==(int)VisWinTypes.visAnchorBarBuiltIn&&Enum.IsDefined(typeof(VisWinTypes),ID)?ID:iWindowType);
 		}
 
+		/// <summary>
+		/// Closes without applying, but changes already pushed by Apply stay on the control.
+		/// </summary>
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			Close();
