@@ -683,7 +683,7 @@ namespace Scenario.Modeler
 			{
 				xmlActivity.Parse(oShape.Data1);
 				
-				sMasterName = Utility.GetMasterNameU((Shape)oShape);
+				sMasterName = Utility.GetMasterNameU(oShape);
 				// A collapsed sub-process is always SUBFLOW, whatever the stored XML says, and its
 				// type control is locked below.
 				if (sMasterName == COLLAPSED_SUBPROCESS_MASTER)
@@ -694,7 +694,7 @@ namespace Scenario.Modeler
 			}
 			else
 			{
-				sMasterName = Utility.GetMasterNameU((Shape)oShape);
+				sMasterName = Utility.GetMasterNameU(oShape);
 				if (sMasterName == COLLAPSED_SUBPROCESS_MASTER)
 				{
 					this.xmlActivity.Type = "SUBFLOW";
@@ -966,7 +966,7 @@ namespace Scenario.Modeler
 					// Get throws AttributeNotFound for a missing name. Only missing embedded
 					// attributes are added, so existing values are kept. Attributes from an
 					// earlier type are never removed.
-					xmlAttribute = (XMLAttribute)this.xmlActivity.XMLAttributes.Get(((XMLAttribute)xmlAttributes[i]).Name);
+					xmlAttribute = this.xmlActivity.XMLAttributes.Get(((XMLAttribute)xmlAttributes[i]).Name);
 				}
 				catch(AttributeNotFound)
 				{
