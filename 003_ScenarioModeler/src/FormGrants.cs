@@ -235,7 +235,7 @@ namespace Scenario.Modeler
 
 				xmlGrant.XMLRoles = _participants.XMLRolesSelected;
 
-				bool isNewGrantTpye = true;
+				bool isNewGrantType = true;
 				// No break: every entry with this type is replaced, and the grant is appended only
 				// when none matched.
 				for( int i = 0 ; i < xmlGrants.Count ; i++ )
@@ -244,11 +244,11 @@ namespace Scenario.Modeler
 					if( aXMLGrant.Type == xmlGrant.Type )
 					{
 						xmlGrants[ i ] = xmlGrant;
-						isNewGrantTpye = false;
+						isNewGrantType = false;
 					}
 				}
 
-				if( isNewGrantTpye ) xmlGrants.Add( xmlGrant );
+				if( isNewGrantType ) xmlGrants.Add( xmlGrant );
 
 				FillListGrants();
 			}
