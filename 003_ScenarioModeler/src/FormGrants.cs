@@ -77,10 +77,8 @@ namespace Scenario.Modeler
 					{
 						xmlRole = (XMLRole)xmlGrant.XMLRoles[ j ];
 
-						ListViewItem it = null;
-
 						// One row per role, so a grant with no roles shows no row.
-						it = new ListViewItem
+						ListViewItem it = new ListViewItem
 							( new string[] { xmlGrant.Type, xmlRole.Key } );
 						listGrants.Items.Add( it );
 					}
@@ -205,7 +203,6 @@ namespace Scenario.Modeler
 		private void btnAddRemove_Click(object sender, System.EventArgs e)
 		{			
 			XMLGrant xmlGrant = null;
-			Participants _participants = null;
 
 			try
 			{
@@ -220,7 +217,7 @@ namespace Scenario.Modeler
 				xmlGrant.Enabled	= "YES";
 			}
 
-			_participants  = new Participants( this.xmlRoles, xmlGrant.XMLRoles );
+			Participants _participants  = new Participants( this.xmlRoles, xmlGrant.XMLRoles );
 
 			_participants.ShowDialog( this );
 			
