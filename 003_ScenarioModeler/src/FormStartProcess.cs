@@ -209,9 +209,8 @@ namespace Scenario.Modeler
 		private void FormStartProcess_Load(object sender, System.EventArgs e)
 		{
 			BuildGridHeader();
-			XMLWorkflows oProcessTemplates = new XMLWorkflows();
 			ProcessHelper oProcessHelper = new ProcessHelper();
-			oProcessTemplates = oProcessHelper.GetWorkflowsTemplate();
+			XMLWorkflows oProcessTemplates = oProcessHelper.GetWorkflowsTemplate();
 			XMLWorkflow oProcessTemplate = null;
 			int position = -1;
 			for(int i=0;i<oProcessTemplates.Count;i++)
