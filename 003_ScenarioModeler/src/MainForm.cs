@@ -1487,7 +1487,7 @@ namespace Scenario.Modeler
 
         private void menuCheck_Click(object sender, EventArgs e)
         {
-            string bin = Engine.FolderHelper.GetFolder(Scenario.WAPI.FolderHelper.FolderType.Execution);
+            string execution = Engine.FolderHelper.GetFolder(Scenario.WAPI.FolderHelper.FolderType.Execution);
             string bin_checks, checklist_file;
             XmlDocument checks;
             XmlNode checklist;
@@ -1503,8 +1503,8 @@ namespace Scenario.Modeler
                 {
 
                     //for each check open file .xslt
-                    bin_checks = bin + "\\bin\\Checks";
-                    // For example, if bin is C:\App, the list is read from
+                    bin_checks = execution + "\\bin\\Checks";
+                    // For example, if execution is C:\App, the list is read from
                     // C:\App\bin\Checks\checkslist.xml.
                     checklist_file = bin_checks + "\\checkslist.xml";
                     checks.Load(checklist_file);
