@@ -219,9 +219,6 @@ namespace Scenario.Modeler
 
                         Console.WriteLine(shape.NameU);
 
-                        // The switch below compares master universal names with the constants'
-                        // values, not their names. End_MASTER holds "End", the master that yields
-                        // end activities and "End" targets.
                         string sMasterNameU = Utility.GetMasterNameU(shape);
 
                         switch (sMasterNameU)
