@@ -2031,8 +2031,8 @@ namespace Scenario.Modeler
         }
 
         /// <summary>
-        /// Returns false when the dialog left Data1 empty. The callers shown here ignore the
-        /// result.
+        /// Returns false when the dialog left Data1 empty. Both callers, the shape-added and
+        /// text-edit handlers, ignore the result.
         /// </summary>
         bool OpenShapeForm(Microsoft.Office.Interop.Visio.Shape shape, bool bFromStencil)
         {
